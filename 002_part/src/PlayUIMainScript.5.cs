@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlayUIMainScript : MonoBehaviour {
+public partial class PlayUIMainScript : MonoBehaviour {
 	/// <summary>
 	/// Single tap handler for every button in the pause and hero menu. Buttons are told apart only
 	/// by GameObject name, and HeroInfo_State picks which names are live, so renaming a button in
