@@ -7,7 +7,7 @@ using System.Collections;
 /// reads. Found in the scene or created on first use, and kept across level loads; its
 /// FileSaveScript is the only writer of the save files.
 /// </summary>
-public class AManager : MonoBehaviour
+public partial class AManager : MonoBehaviour
 {
 	static private AManager s_Instance = null;
 	static public AManager instance
@@ -150,24 +150,6 @@ public class AManager : MonoBehaviour
 		if(ui != null) ui.initHeroDataSetting();
 	}
 
-	// ---- result screen, events and menus ----
-	public string[] AboutUsText = { "", "" };
-	public void ResultPopupOpen() { }
-	public int setSupportCardOpen() { return -1; }
-	public void SceneLoadingImgView() { }
-
-	// ---- power points ----
-	public int PORT_LOGIN = 9100;
-	public int IndicatorMarketCode;
-	public int[] PowerPointBuy = { 100, 300, 600, 1200 };
-	public int PurchaceNumber;
-	public bool isPurchace, isPurchaceError, isPurchaceCancel, isReceipt, isReceiptError;
-	public float ReceiptStartTime;
-	public string getPurchaseText(int index) { return ""; }
-	public void Anidroid_setPurchase(int index) { }
-	public IEnumerator setWWWPPPoint(int index) { yield break; }
-	public IEnumerator setWWWCostume(int heroIndex, int costumeIndex) { yield break; }
-	public IEnumerator setWWWSCard(int cardIndex, int level) { yield break; }
 
 	void OnApplicationQuit()
 	{
