@@ -100,15 +100,20 @@ public class Host
         foreach (Component c in go.GetComponents(typeof(Component)))
         {
             if (c is Transform) continue;
-            output.WriteLine("  " + c.GetType().Name);
+            string state = c is AudioSource ? " playing=" + ((AudioSource)c).isPlaying
+                : c is Animation ? " playing=" + string.Join(",", Playing((Animation)c)) : "";
+            output.WriteLine("  " + c.GetType().Name + state);
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.DeclaringType.Assembly == typeof(GameObject).Assembly) continue;
                 object v = f.GetValue(c);
                 string s = v is Array ? "[" + string.Join(", ", Items((Array)v)) + "]" : Convert.ToString(v, CultureInfo.InvariantCulture);
                 output.WriteLine("    " + f.Name + " = " + s);
             }
         }
+    }
+    static IEnumerable<string> Playing(Animation a)
+    {
+        foreach (AnimationState s in a) if (s.enabled) yield return s.name;
     }
     static IEnumerable<string> Items(Array a)
     {

@@ -34,8 +34,10 @@ namespace UnityEngine
         /// <summary>Clears everything: a new run of the game.</summary>
         public static void Reset()
         {
+            // Objects of the last run read as destroyed, so the scripts' cached singletons let go.
+            foreach (GameObject go in scene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             scene.Clear(); sceneSet.Clear(); coroutines.Clear(); destroyQueue.Clear(); Prefabs.Clear();
-            pendingLevel = null; Time.Reset(); Input.Reset(); GUI.Reset();
+            pendingLevel = null; Exceptions.Clear(); Time.Reset(); Input.Reset(); GUI.Reset();
             Application.loadedLevelName = "";
         }
 
@@ -100,7 +102,7 @@ namespace UnityEngine
             if (m == null) return;
             object r;
             try { r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Report(e.InnerException); return; }
             if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
         }
 
@@ -116,6 +118,14 @@ namespace UnityEngine
             if (!IsRegistered(root) || !root.activeInHierarchy) return;
             foreach (Transform t in root.transform.SelfAndDescendants())
                 if (t.gameObject.activeInHierarchy) foreach (Component c in t.gameObject.components.ToArray()) Awake(c);
+        }
+
+        /// <summary>Exceptions the scripts threw; like Unity, each is logged and the frame goes on.</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+        static void Report(Exception e)
+        {
+            Exceptions.Add(e);
+            Out.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
 
         // ---- coroutines ----
@@ -143,7 +153,7 @@ namespace UnityEngine
             if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; return; }
             bool more;
             try { more = co.routine.MoveNext(); }
-            catch { co.done = true; throw; }
+            catch (Exception e) { co.done = true; Report(e); return; }
             if (!more) { co.done = true; return; }
             object w = co.routine.Current;
             co.waitingOn = w is WaitForSeconds ? (object)(Time.time + ((WaitForSeconds)w).seconds) : w;

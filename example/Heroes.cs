@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// The hero prefabs: for each of the five heroes the playable body (CharacterController,
+/// PlayerMoveCS, an MDData child with the MotionData children, a shadow Plane) at
+/// HeroDir + name, and its costume models (an Animation with every clip PlayerMoveCS plays) at
+/// HeroDir + costume number ("e_" before it for the fifth hero's menu previews).
+/// </summary>
+public static class Heroes
+{
+    static readonly string[] Names = { "Superman", "Batman", "Wonder Woman", "Greenlantern", "Flash" };
+
+    /// <summary>Every clip PlayerMoveCS names, with a plain length in seconds.</summary>
+    static readonly string[] Clips = {
+        "Attack_01", "Attack_02", "Attack_03", "Attack_04", "Attackidle_01", "Down_S0", "Down_L", "Down_E", "Hit_01", "Hit_02",
+        "Jump_S", "Jump_L", "Jump_E", "Skill_01", "Skill_02", "Walk_01", "Run_01", "Idle_01", "Grab_01", "Throw_01",
+        "Skill_03", "Skill_03_01", "Skill_03_02", "Skill_04", "Skill_04_S", "Skill_04_L", "Skill_04_E", "Skill_05",
+        "Skill_05_01", "Skill_05_02", "Skill_06", "Skill_06_01", "Skill_06_02", "Heatvision_G", "Heatvision_F",
+        "Machinegun_G", "Machinegun_F", "Fly_S", "Flyattack_01", "Flyidle_01", "Flymove_01", "Flyhit_01", "SpeedForce" };
+
+    public static void Register(AManager a)
+    {
+        for (int h = 0; h < Names.Length; h++)
+        {
+            Engine.Prefabs[a.HeroDir[h] + Names[h]] = Body(Names[h]);
+            for (int c = 0; c < a.CostumeMaxNum[h]; c++)
+            {
+                Engine.Prefabs[a.HeroDir[h] + c] = Model(c);
+                Engine.Prefabs[a.HeroDir[h] + "e_" + c] = Model(c);
+            }
+        }
+    }
+
+    static GameObject Body(string name)
+    {
+        GameObject hero = Widgets.Child(null, name);
+        hero.tag = "Player";
+        CharacterController cc = hero.AddComponent<CharacterController>();
+        cc.center = new Vector3(0f, 0.5f, 0f);
+        cc.height = 1f; cc.radius = 0.2f; cc.stepOffset = 0.1f;
+        PlayerMoveCS move = hero.AddComponent<PlayerMoveCS>();
+        move.MDData = Widgets.Child(hero.transform, "MDData");
+        Widgets.Child(hero.transform, "Plane");
+        return hero;
+    }
+
+    static GameObject Model(int costume)
+    {
+        GameObject model = Widgets.Child(null, "Model_" + costume);
+        Animation anim = model.AddComponent<Animation>();
+        foreach (string clip in Clips)
+            anim.AddClip(clip, clip.StartsWith("Attack_") ? 0.6f : clip.StartsWith("Skill") ? 1.2f : 1f);
+        Widgets.Add<SkinnedMeshRenderer>(model.transform, "Body");
+        foreach (string bone in new[] { "Bip01 Spine1", "Bip01 L Calf", "Bip01 R Calf", "Bip01 L Forearm", "Bip01 R Forearm" })
+            Widgets.Child(model.transform, bone);
+        return model;
+    }
+}
