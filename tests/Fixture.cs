@@ -10,7 +10,7 @@ using Xunit;
 public class Run : IDisposable
 {
     public readonly StringWriter Output = new StringWriter();
-    public readonly Host Host;
+    public Host Host;
     public readonly string Dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 
     public Run()
@@ -22,8 +22,19 @@ public class Run : IDisposable
         GUI.TraceDraws = false;
     }
 
+    /// <summary>Quits the game and starts it again on the same save folder.</summary>
+    public void Restart()
+    {
+        Host.Quit();
+        Host = new Host(Output);
+    }
+
+    /// <summary>The save folder's progress file.</summary>
+    public string SaveFile { get { return Path.Combine(Dir, "DBFile", "JLA.dat"); } }
+
     public void Dispose()
     {
+        Host.Quit();
         Engine.Out = Console.Out;
         try { Directory.Delete(Dir, true); } catch (IOException) { }
     }
