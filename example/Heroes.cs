@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The hero prefabs: for each of the five heroes the playable body (CharacterController,
-/// PlayerMoveCS, an MDData child with the MotionData children, a shadow Plane) at
+/// PlayerMoveCS, an MDData child with the MotionData children of Effects, a shadow Plane) at
 /// HeroDir + name, and its costume models (an Animation with every clip PlayerMoveCS plays) at
 /// HeroDir + costume number ("e_" before it for the fifth hero's menu previews).
 /// </summary>
@@ -22,7 +22,9 @@ public static class Heroes
     {
         for (int h = 0; h < Names.Length; h++)
         {
-            Engine.Prefabs[a.HeroDir[h] + Names[h]] = Body(Names[h]);
+            GameObject body = Body(Names[h]);
+            Effects.AddMotions(Names[h], body.GetComponent<PlayerMoveCS>().MDData.transform);
+            Engine.Prefabs[a.HeroDir[h] + Names[h]] = body;
             for (int c = 0; c < a.CostumeMaxNum[h]; c++)
             {
                 Engine.Prefabs[a.HeroDir[h] + c] = Model(c);
@@ -51,8 +53,11 @@ public static class Heroes
         foreach (string clip in Clips)
             anim.AddClip(clip, clip.StartsWith("Attack_") ? 0.6f : clip.StartsWith("Skill") ? 1.2f : 1f);
         Widgets.Add<SkinnedMeshRenderer>(model.transform, "Body");
-        foreach (string bone in new[] { "Bip01 Spine1", "Bip01 L Calf", "Bip01 R Calf", "Bip01 L Forearm", "Bip01 R Forearm" })
-            Widgets.Child(model.transform, bone);
+        // The bones that effects link to, at a plain body's heights.
+        string[] bones = { "Bip01 Spine1", "Bip01 Head", "Bip01 L Calf", "Bip01 R Calf", "Bip01 L Foot", "Bip01 R Foot", "Bip01 L Forearm", "Bip01 R Forearm" };
+        float[] heights = { 0.6f, 0.9f, 0.25f, 0.25f, 0.05f, 0.05f, 0.6f, 0.6f };
+        for (int i = 0; i < bones.Length; i++)
+            Widgets.Child(model.transform, bones[i]).transform.localPosition = new Vector3(i < 2 ? 0f : i % 2 == 0 ? -0.15f : 0.15f, heights[i], 0f);
         return model;
     }
 }
