@@ -47,12 +47,13 @@ public class PowerPointTests
             Assert.Equal(start, server.Points(AManager.instance.uID_Device));
             run.Host.Command("tap Exit_Button");
 
-            AManager.instance.GameSaveClass.PowerPoint = start + 4000;
+            AManager.instance.GameSaveClass.PowerPoint = start + 4000;    // a saved total the server never booked
+            AManager.instance.FileSave();
             Check(run);
             Assert.Equal(start, Points);
             Assert.Equal("4000PP 차감 하였습니다", menu.NetPopup_Text.Text);
-            AManager.instance.GameSaveClass.PowerPoint = 1;
-            Assert.True(AManager.instance.GetComponent<FileSaveScript>().FileLoad());
+            run.Restart();      // the replaced total was saved
+            Assert.True(run.Host.Load("JLA_1_1"));
             Assert.Equal(start, Points);
         }
     }
