@@ -18,7 +18,7 @@ public static class Stage
 
     public static bool Build(string scene)
     {
-        if (!Engine.Prefabs.ContainsKey("SJ_UI/SJUI")) RegisterPrefabs();
+        RegisterPrefabs();
 
         Widgets.Child(null, "Area_Player").transform.position = new Vector3(0f, 0f, -4f);
 
@@ -51,8 +51,10 @@ public static class Stage
         return t;
     }
 
-    static void RegisterPrefabs()
+    /// <summary>Registers every prefab a stage loads, once a run.</summary>
+    public static void RegisterPrefabs()
     {
+        if (Engine.Prefabs.ContainsKey("SJ_UI/SJUI")) return;
         // The game's manager is made in the scene, where the scripts would make it, not as a prefab.
         AManager manager = AManager.instance;
         using (Engine.PrefabScope())
