@@ -493,6 +493,13 @@ public class MonsterMoveCS : MonoBehaviour {
 				if(isSlow)
 					speed /= 2.0f;
 				controller.Move(monsterTransform.forward * speed * Time.deltaTime);
+				// Blocked (by another monster): a step to the side, to go round it.
+				if((controller.collisionFlags & CollisionFlags.Sides) != 0)
+				{
+					controller.Move(monsterTransform.right * speed * Time.deltaTime);
+					if((controller.collisionFlags & CollisionFlags.Sides) != 0)
+						controller.Move(-monsterTransform.right * speed * Time.deltaTime);
+				}
 			}
 			else if(monsterState != 0)
 			{
