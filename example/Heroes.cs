@@ -34,13 +34,16 @@ public static class Heroes
     static GameObject Body(string name)
     {
         GameObject hero = Widgets.Child(null, name);
-        hero.tag = "Player";
         CharacterController cc = hero.AddComponent<CharacterController>();
         cc.center = new Vector3(0f, 0.5f, 0f);
         cc.height = 1f; cc.radius = 0.2f; cc.stepOffset = 0.1f;
         PlayerMoveCS move = hero.AddComponent<PlayerMoveCS>();
         move.MDData = Widgets.Child(hero.transform, "MDData");
-        Widgets.Child(hero.transform, "Plane");
+        Widgets.Add<MeshRenderer>(hero.transform, "Plane");
+        // What monster attacks find: a "Player" collider whose parent holds PlayerMoveCS.
+        GameObject hitBox = Widgets.Child(hero.transform, "HitBox");
+        hitBox.tag = "Player";
+        Widgets.Box(hitBox, new Vector3(0f, 0.5f, 0f), new Vector3(0.4f, 1f, 0.4f), true);
         return hero;
     }
 

@@ -28,8 +28,8 @@ public static class StageMonsters
             box2 = Box(Item("Item_Effect_02"));
         }
 
-        Transform areaMap = Obj(null, "Area_Map").transform;
-        Transform areaCamera = Obj(null, "Area_Camera").transform;
+        Transform areaMap = Widgets.Child(null, "Area_Map").transform;
+        Transform areaCamera = Widgets.Child(null, "Area_Camera").transform;
 
         GameObject lock1 = Wall(areaMap, "Lock_1", new Vector3(0f, 0f, -2.5f), true);
         GameObject open1 = Wall(areaMap, "Open_1", new Vector3(0f, 0f, 9f), false);
@@ -69,20 +69,6 @@ public static class StageMonsters
         Place(box2, areaMap, "ItemBox_2", new Vector3(-2f, 0f, -4f));
     }
 
-    static GameObject Obj(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent;
-        return go;
-    }
-
-    static BoxCollider Collider(GameObject go, Vector3 center, Vector3 size, bool trigger)
-    {
-        BoxCollider b = go.AddComponent<BoxCollider>();
-        b.center = center; b.size = size; b.isTrigger = trigger;
-        return b;
-    }
-
     static Transform Place(GameObject prefab, Transform parent, string name, Vector3 position)
     {
         GameObject go = Object.Instantiate(prefab, position, Quaternion.identity) as GameObject;
@@ -96,7 +82,7 @@ public static class StageMonsters
         Transform[] t = new Transform[at.Length];
         for (int i = 0; i < at.Length; i++)
         {
-            t[i] = Obj(parent, name + i).transform;
+            t[i] = Widgets.Child(parent, name + i).transform;
             t[i].position = at[i];
         }
         return t;
@@ -105,10 +91,10 @@ public static class StageMonsters
     /// <summary>An area trigger (tag "Area") across the way, with its camera data and no waves yet.</summary>
     static AreaClearCS Area(Transform parent, string name, Vector3 position)
     {
-        GameObject go = Obj(parent, name);
+        GameObject go = Widgets.Child(parent, name);
         go.tag = "Area";
         go.transform.position = position;
-        Collider(go, new Vector3(0f, 1f, 0f), new Vector3(10f, 2f, 2f), true);
+        Widgets.Box(go, new Vector3(0f, 1f, 0f), new Vector3(10f, 2f, 2f), true);
         AreaSetCS set = go.AddComponent<AreaSetCS>();
         set.CameraType = 0;
         set.distance = 6f;
@@ -126,36 +112,36 @@ public static class StageMonsters
     /// <summary>A wall across the way: open (a trigger) or closed.</summary>
     static GameObject Wall(Transform parent, string name, Vector3 position, bool open)
     {
-        GameObject go = Obj(parent, name);
+        GameObject go = Widgets.Child(parent, name);
         go.transform.position = position;
-        Collider(go, new Vector3(0f, 1.5f, 0f), new Vector3(10f, 3f, 0.5f), open);
+        Widgets.Box(go, new Vector3(0f, 1.5f, 0f), new Vector3(10f, 3f, 0.5f), open);
         return go;
     }
 
     static GameObject Door()
     {
-        GameObject go = Obj(null, "Door");
+        GameObject go = Widgets.Child(null, "Door");
         go.AddComponent<MeshRenderer>();
-        Collider(go, new Vector3(0f, 1.5f, 0f), new Vector3(10f, 3f, 0.5f), false);
+        Widgets.Box(go, new Vector3(0f, 1.5f, 0f), new Vector3(10f, 3f, 0.5f), false);
         go.AddComponent<DoorMoveCS>();
         return go;
     }
 
     static GameObject Item(string name)
     {
-        GameObject go = Obj(null, name);
+        GameObject go = Widgets.Child(null, name);
         go.tag = "Item";
         go.AddComponent<MeshRenderer>();
-        Collider(go, new Vector3(0f, 0.5f, 0f), new Vector3(0.6f, 1f, 0.6f), true);
+        Widgets.Box(go, new Vector3(0f, 0.5f, 0f), new Vector3(0.6f, 1f, 0.6f), true);
         return go;
     }
 
     static GameObject Box(GameObject item)
     {
-        GameObject go = Obj(null, "ItemBox");
+        GameObject go = Widgets.Child(null, "ItemBox");
         go.tag = "ItemBox";
         go.AddComponent<MeshRenderer>();
-        Collider(go, new Vector3(0f, 0.4f, 0f), new Vector3(0.8f, 0.8f, 0.8f), false);
+        Widgets.Box(go, new Vector3(0f, 0.4f, 0f), new Vector3(0.8f, 0.8f, 0.8f), false);
         BoxMoveCS box = go.AddComponent<BoxMoveCS>();
         box.BoxHP = 10;
         box.ItemRate = 100;
@@ -166,7 +152,7 @@ public static class StageMonsters
     /// <summary>One attack window of a monster motion, on a child named after the motion's clip.</summary>
     static MonsterMotionData Attack(string clip, float start, float end, int location, int type, float hitLength)
     {
-        MonsterMotionData mmd = Obj(null, clip).AddComponent<MonsterMotionData>();
+        MonsterMotionData mmd = Widgets.Child(null, clip).AddComponent<MonsterMotionData>();
         mmd.AttStartTime = new[] { start };
         mmd.AttEndTime = new[] { end };
         mmd.AttackLocation = new[] { location };
@@ -183,29 +169,29 @@ public static class StageMonsters
     /// </summary>
     static GameObject Monster(string name, params MonsterMotionData[] motions)
     {
-        GameObject root = Obj(null, name);
+        GameObject root = Widgets.Child(null, name);
         CharacterController cc = root.AddComponent<CharacterController>();
         cc.center = new Vector3(0f, 1f, 0f);
         cc.height = 2f; cc.radius = 0.3f; cc.stepOffset = 0.1f;
         root.AddComponent<MonsterMoveCS>();
 
-        GameObject body = Obj(root.transform, "Body");
+        GameObject body = Widgets.Child(root.transform, "Body");
         body.tag = "Monster";
-        Collider(body, new Vector3(0f, 1f, 0f), new Vector3(0.8f, 2f, 0.8f), true);
+        Widgets.Box(body, new Vector3(0f, 1f, 0f), new Vector3(0.8f, 2f, 0.8f), true);
 
-        GameObject attack = Obj(root.transform, "AttackZone");
-        Collider(attack, new Vector3(0f, 1f, 0.8f), new Vector3(0.8f, 2f, 1.2f), true);
+        GameObject attack = Widgets.Child(root.transform, "AttackZone");
+        Widgets.Box(attack, new Vector3(0f, 1f, 0.8f), new Vector3(0.8f, 2f, 1.2f), true);
         attack.AddComponent<MonsterAttackCS>();
 
-        Obj(root.transform, "Grab").transform.localPosition = new Vector3(0f, 1.2f, 0.5f);
+        Widgets.Child(root.transform, "Grab").transform.localPosition = new Vector3(0f, 1.2f, 0.5f);
 
-        GameObject mmd = Obj(root.transform, "MMDData");
+        GameObject mmd = Widgets.Child(root.transform, "MMDData");
         foreach (MonsterMotionData m in motions) m.transform.parent = mmd.transform;
 
-        GameObject model = Obj(root.transform, "Model_0");
+        GameObject model = Widgets.Child(root.transform, "Model_0");
         Animation anim = model.AddComponent<Animation>();
         for (int i = 0; i < Clips.Length; i++) anim.AddClip(Clips[i], ClipLengths[i]);
-        Obj(model.transform, "Mesh").AddComponent<SkinnedMeshRenderer>();
+        Widgets.Child(model.transform, "Mesh").AddComponent<SkinnedMeshRenderer>();
         return root;
     }
 }

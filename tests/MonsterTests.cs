@@ -1,0 +1,165 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Monster waves in JLA_1_1: the hero walks up into Area_1, whose waves come at it.</summary>
+public class MonsterTests
+{
+    static _HeroClass Hero { get { return AManager.instance.HeroClass[AManager.instance.GameSaveClass.PlayHeroIndex]; } }
+
+    static Run Stage()
+    {
+        Run run = new Run();
+        Assert.True(run.Host.Load("JLA_1_1"));
+        run.Host.Frames(5);
+        return run;
+    }
+
+    /// <summary>Walks the hero up the way until Area_1 has been entered.</summary>
+    static void EnterArea(Run run)
+    {
+        AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
+        run.Host.Command("axis Vertical 1");
+        for (int i = 0; i < 300 && !area.isEnter; i++) run.Host.Frames(1);
+        run.Host.Command("axis Vertical 0");
+        run.Host.Frames(1);
+        Assert.True(area.isEnter);
+    }
+
+    static MonsterMoveCS[] Monsters()
+    {
+        return Array.ConvertAll(Array.FindAll(GManagerCS.instance.getMonsterObject(), m => m != null), m => m.GetComponent<MonsterMoveCS>());
+    }
+
+    /// <summary>What an attack effect does to a monster: a light hit of the given damage.</summary>
+    static bool Hit(MonsterMoveCS monster, int damage)
+    {
+        return monster.setHit(false, Vector3.zero, Quaternion.identity, damage, 1, 1f, false);
+    }
+
+    [Fact]
+    public void EnteringAnAreaSpawnsWaveOneAndKillingItSpawnsWaveTwo()
+    {
+        using (Run run = Stage())
+        {
+            EnterArea(run);
+            MonsterMoveCS[] wave1 = Monsters();
+            Assert.Equal(new[] { "Mon_Jo_AM", "Mon_Jo_AM" }, Array.ConvertAll(wave1, m => m.name));
+            Assert.False(GameObject.Find("Lock_1").collider.isTrigger);
+            Assert.True(GameObject.Find("Door_0").collider.enabled);
+
+            Assert.True(Hit(wave1[0], 10000));
+            Assert.Equal(2, Monsters().Length);
+            Assert.True(Hit(wave1[1], 10000));
+            MonsterMoveCS[] wave2 = Monsters();
+            Assert.Equal("Mon_Jo_B", wave2[0].name);
+
+            Assert.True(Hit(wave2[0], 10000));
+            // The last wave gone, the way on opens and its door hides.
+            Assert.True(GameObject.Find("Open_1").collider.isTrigger);
+            Assert.False(GameObject.Find("Door_1").collider.enabled);
+            run.Host.Seconds(2.5f);
+            Assert.Empty(Monsters());
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void AMonsterAttackWindowLowersTheHeroHealthOncePerWindow()
+    {
+        using (Run run = Stage())
+        {
+            EnterArea(run);
+            MonsterMoveCS[] wave1 = Monsters();
+            Hit(wave1[1], 10000);
+            MonsterMoveCS monster = wave1[0];
+            int hits = 0, windows = 0;
+            bool inWindow = false;
+            float health = Hero.Health;
+            for (int i = 0; i < 300 && windows < 2; i++)
+            {
+                run.Host.Frames(1);
+                if (Hero.Health < health) hits++;
+                health = Hero.Health;
+                bool now = monster.monsterState == 10 && Time.time - monster.AttackStartTime >= 0.3f && Time.time - monster.AttackStartTime <= 0.5f;
+                if (inWindow && !now) windows++;
+                inWindow = now;
+            }
+            Assert.Equal(2, windows);
+            Assert.Equal(2, hits);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void AKilledMonsterGivesExperienceAndTheLevelRisesAtTheThreshold()
+    {
+        using (Run run = Stage())
+        {
+            EnterArea(run);
+            // Level 1 needs 25; the level-1 monsters give 10 each and the level-2 one 15.
+            MonsterMoveCS[] wave1 = Monsters();
+            Hit(wave1[0], 10000);
+            Hit(wave1[1], 10000);
+            Assert.Equal(20, Hero.Exp);
+            Assert.Equal(1, Hero.Level);
+            Hit(Monsters()[0], 10000);
+            Assert.Equal(2, Hero.Level);
+            Assert.Equal(0, Hero.Exp);
+            Assert.Equal("2", GManagerCS.instance.getUIManager().UI_LevelText.Text);
+            Assert.NotNull(GameObject.Find("level_up(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void TheHeroAtNoHealthGetsTheDiePopup()
+    {
+        using (Run run = Stage())
+        {
+            EnterArea(run);
+            // Down to its last point as the first attack comes.
+            for (int i = 0; i < 600 && Array.TrueForAll(Monsters(), m => m.monsterState < 10); i++) run.Host.Frames(1);
+            Hero.Health = 1f;
+            for (int i = 0; i < 150 && GameObject.Find("DiePopup") == null; i++) run.Host.Frames(1);
+            Assert.Equal(0f, Hero.Health);
+            Assert.Equal("PlayUI_Files", GameObject.Find("DiePopup").transform.parent.name);
+            Assert.True(AManager.instance.PlayUICheck);
+        }
+    }
+
+    [Fact]
+    public void AnItemFromABrokenBoxHealsAQuarterOfTheMaximum()
+    {
+        using (Run run = Stage())
+        {
+            float max = AManager.instance.PlayerStatArray[0];
+            Hero.Health = max / 10f;
+            GameObject.Find("ItemBox_1").GetComponent<BoxMoveCS>().setHit(GManagerCS.instance.getHeroTransform(), 10);
+            run.Host.Frames(1);
+            Assert.Null(GameObject.Find("ItemBox_1"));
+            run.Host.Command("axis Horizontal 1");
+            for (int i = 0; i < 120 && GameObject.Find("Item_Effect_01(Clone)") != null; i++) run.Host.Frames(1);
+            Assert.Null(GameObject.Find("Item_Effect_01(Clone)"));
+            Assert.Equal(max / 10f + max / 4f, Hero.Health, 3);
+        }
+    }
+
+    [Fact]
+    public void APauseHoldsAMonsterAttackAndShiftsItsTimer()
+    {
+        using (Run run = Stage())
+        {
+            EnterArea(run);
+            MonsterMoveCS monster = Monsters()[0];
+            for (int i = 0; i < 600 && monster.monsterState != 10; i++) run.Host.Frames(1);
+            float start = monster.AttackStartTime;
+            GManagerCS.instance.setObjectPause(true);
+            run.Host.Seconds(3f);
+            Assert.Equal(10, monster.monsterState);
+            GManagerCS.instance.setObjectPause(false);
+            Assert.Equal(start + 3f, monster.AttackStartTime, 1);
+            run.Host.Seconds(1f);
+            Assert.NotEqual(10, monster.monsterState);
+        }
+    }
+}
