@@ -35,7 +35,7 @@ public static class Stage
 
         Widgets.Add<Net>(null, "Script_Net");
         camera.AddComponent<CameraMoveCS>();
-        StageMonsters.Build(scene);
+        StageMonsters.Build();
         // Last, as its Awake starts the stage and finds everything above.
         Widgets.Add<HeroCenterCS>(null, "HeroCenter");
         return true;

@@ -13,7 +13,7 @@ public static class StageMonsters
         "Attack_01", "Grab_01", "Throw_01", "Skill_01" };
     static readonly float[] ClipLengths = { 1f, 1f, 0.4f, 0.6f, 0.8f, 1f, 0.6f, 0.8f, 0.8f, 1.2f, 1.2f };
 
-    public static void Build(string scene)
+    public static void Build()
     {
         GameObject monA, monB, boss, door, box1, box2;
         using (Engine.PrefabScope())
@@ -35,7 +35,9 @@ public static class StageMonsters
         GameObject open1 = Wall(areaMap, "Open_1", new Vector3(0f, 0f, 9f), false);
         Transform door0 = Place(door, areaMap, "Door_0", new Vector3(0f, 0f, -2.5f));
         Transform door1 = Place(door, areaMap, "Door_1", new Vector3(0f, 0f, 9f));
-        door0.GetComponent<DoorMoveCS>().setHide();
+        // Door_0 starts hidden: not drawn, not in the way.
+        door0.renderer.enabled = false;
+        door0.collider.enabled = false;
 
         // Area 1: locks the way back, two waves, then opens the way on and hides its door.
         AreaClearCS area1 = Area(areaCamera, "Area_1", new Vector3(0f, 0f, 0f));
