@@ -85,7 +85,8 @@ public class Host
     public bool Tap(string name)
     {
         foreach (UIButton b in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
-            if (b.name == name && b.Tap()) return true;
+            try { if (b.name == name && b.Tap()) return true; }
+            catch (Exception e) { Engine.Report(e); return true; }
         output.WriteLine("no shown button named " + name);
         return false;
     }

@@ -122,7 +122,7 @@ namespace UnityEngine
 
         /// <summary>Exceptions the scripts threw; like Unity, each is logged and the frame goes on.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        static void Report(Exception e)
+        public static void Report(Exception e)
         {
             Exceptions.Add(e);
             Out.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
