@@ -25,6 +25,7 @@ public static class Hud
         });
         ui.UI_Joystick.width = 120f; ui.UI_Joystick.height = 120f;
         ui.UI_Joystick.transform.localPosition = new Vector3(-380f, -220f, 0f);
+        ui.UI_HitText.gameObject.AddComponent<Animation>().AddClip("UI_hit_ani", 0.5f);
         return root;
     }
 
@@ -36,6 +37,8 @@ public static class Hud
         Camera ezgui = Widgets.Add<Camera>(r, "EZGUI_Camera");
         ezgui.orthographic = true;
         ezgui.orthographicSize = 320f;
+        // Where play puts it (GManagerCS.set2DCameraOn): on SJUI at x 500.
+        ezgui.transform.position = new Vector3(500f, 0f, -100f);
         menu.EZGUI_Camera = ezgui;
         // Widgets that Start finds by name rather than through a field.
         Make<UIButton>(r, Widgets.Numbered(8, 3, "_StatPlus_Button"));

@@ -36,8 +36,16 @@ namespace UnityEngine
             {
                 Bounds l = LocalBox();
                 Vector3 s = transform.lossyScale;
-                return new Bounds(transform.TransformPoint(l.center),
-                    new Vector3(Math.Abs(l.size.x * s.x), Math.Abs(l.size.y * s.y), Math.Abs(l.size.z * s.z)));
+                Vector3 size = new Vector3(Math.Abs(l.size.x * s.x), Math.Abs(l.size.y * s.y), Math.Abs(l.size.z * s.z));
+                // A turned box is taken as the axis-aligned box around it (an upright capsule is
+                // the same at any yaw).
+                if (!(this is CharacterController))
+                {
+                    Quaternion r = transform.rotation;
+                    Vector3 ax = r * new Vector3(size.x, 0, 0), ay = r * new Vector3(0, size.y, 0), az = r * new Vector3(0, 0, size.z);
+                    size = new Vector3(Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x), Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z));
+                }
+                return new Bounds(transform.TransformPoint(l.center), size);
             }
         }
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }

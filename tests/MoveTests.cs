@@ -1,0 +1,149 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The hero in JLA_1_1: the combo, skills and the joystick, as a person drives them.</summary>
+public class MoveTests
+{
+    static PlayerMoveCS Player { get { return GManagerCS.instance.getHeroTransform().GetComponent<PlayerMoveCS>(); } }
+    static _HeroClass Hero { get { return AManager.instance.HeroClass[AManager.instance.GameSaveClass.PlayHeroIndex]; } }
+
+    static Run Stage()
+    {
+        Run run = new Run();
+        Assert.True(run.Host.Load("JLA_1_1"));
+        run.Host.Frames(3);
+        return run;
+    }
+
+    [Fact]
+    public void FireTapsStepThroughTheComboAndEachStepMakesItsEffectAtItsTime()
+    {
+        using (Run run = Stage())
+        {
+            run.Host.Command("tap Fire");
+            for (int step = 0; step < 4; step++)
+            {
+                Assert.Equal(step, Player.PlayerState);
+                MotionData md = Player.getMD(step);
+                string effect = md.EffectSet[0].GetComponent<EffectDataCS>().EffectObject.name + "(Clone)";
+                float start = Player.AttackStartTime;
+                while (Time.time - start < md.EffectStartTime[0])
+                {
+                    Assert.Null(GameObject.Find(effect));
+                    run.Host.Frames(1);
+                }
+                // The frame that reaches the effect time makes it, set up in front of the hero.
+                GameObject made = GameObject.Find(effect);
+                Assert.NotNull(made);
+                Vector3 ahead = Player.transform.InverseTransformPoint(made.transform.position);
+                Assert.True(ahead.z > 0.3f, "effect at " + ahead);
+                if (step == 3) break;
+                // A tap queues the next step, which starts at this one's cancel time.
+                run.Host.Seconds(0.2f);
+                run.Host.Command("tap Fire");
+                while (Time.time - start < md.CancelTime) run.Host.Frames(1);
+            }
+            run.Host.Seconds(1f);
+            Assert.Equal(4, Player.PlayerState);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void ABlowOnAMonsterHitsItAndTheHudShowsTheCountAndItsBar()
+    {
+        using (Run run = Stage())
+        {
+            // Up into Area_1, whose first wave comes at the hero; one blow when the first is near.
+            AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
+            run.Host.Command("axis Vertical 1");
+            for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
+            run.Host.Command("axis Vertical 0");
+            Transform hero = Player.transform;
+            MonsterMoveCS[] monsters = System.Array.ConvertAll(System.Array.FindAll(GManagerCS.instance.getMonsterObject(), m => m != null), m => m.GetComponent<MonsterMoveCS>());
+            for (int i = 0; i < 150 && !System.Array.Exists(monsters, m => Vector3.Distance(hero.position, m.transform.position) < 1.8f); i++)
+                run.Host.Frames(1);
+            run.Host.Command("tap Fire");
+            run.Host.Seconds(0.3f);
+            // Each monster the blow reached has lost health and counts one hit.
+            int hit = System.Array.FindAll(monsters, m => m.getMonsterHP() < m.getMonsterMaxHP()).Length;
+            Assert.True(hit > 0);
+            UIManagerCS ui = GManagerCS.instance.getUIManager();
+            Assert.Equal(hit.ToString(), ui.UI_HitText.Text);
+            Assert.True(ui.UI_Hit.renderer.enabled);
+            Assert.True(ui.UI_MonBack.renderer.enabled);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void ASkillEnergyCannotPayIsRefusedAndOneItCanPaysAndStartsItsCooldown()
+    {
+        using (Run run = Stage())
+        {
+            // Superman's slots: 1 flight (skill 0, 10 energy), 2 uppercut (skill 1, 20 energy).
+            UIManagerCS ui = GManagerCS.instance.getUIManager();
+            Hero.Energy = 15f;
+            run.Host.Frames(1);
+            Assert.True(ui.UI_FailSkill[1].renderer.enabled);
+            Assert.False(ui.UI_FailSkill[0].renderer.enabled);
+
+            run.Host.Command("tap Skill2");
+            Assert.Equal(17, Player.PlayerState);
+            Assert.Equal(15f, Hero.Energy);
+            Assert.Equal(Hero.ActiveSkillMaxTime[1], Hero.ActiveSkillCoolTime[1]);
+
+            run.Host.Command("tap Skill1");
+            Assert.Equal(37, Player.PlayerState);
+            Assert.Equal(5f, Hero.Energy);
+            // Its 5.5 s cooldown, less the cooldown stat's percent.
+            Assert.Equal(5.5f * (1f - AManager.instance.PlayerStatArray[10] / 100f), Hero.ActiveSkillMaxTime[0], 4);
+            Assert.True(Hero.ActiveSkillCoolTime[0] < 0.1f);
+            run.Host.Seconds(1f);
+            // The icon fills as the cooldown runs: a fifth of the 20 high clip after about 1.1 s.
+            float filled = ui.UI_Skill_OnImg[0].ClippingRect.rect.height;
+            Assert.InRange(filled, 3f, 5f);
+
+            // Not ready yet: a second press is refused and costs nothing.
+            Hero.Energy = 50f;
+            run.Host.Seconds(1f);
+            run.Host.Command("tap Skill1");
+            Assert.Equal(50f, Hero.Energy);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void TheJoystickMovesTheHeroInTheFrameOfTheCameraAnAreaTurns()
+    {
+        using (Run run = Stage())
+        {
+            // Area_1 turns the camera to look along +x.
+            GameObject.Find("Area_1").GetComponent<AreaSetCS>().WidthAngle = 90f;
+            run.Host.Command("axis Vertical 1");
+            for (int i = 0; i < 120 && !GameObject.Find("Area_1").GetComponent<AreaSetCS>().isEnter; i++) run.Host.Frames(1);
+            run.Host.Command("axis Vertical 0");
+            run.Host.Seconds(1.5f);
+            Transform camera = GameObject.Find("Main Camera").transform;
+            Assert.InRange(Mathf.DeltaAngle(camera.eulerAngles.y, 90f), -2f, 2f);
+
+            // The joystick's centre is at screen (100, 100); dragging its knob up runs "up" the screen.
+            Transform hero = Player.transform;
+            Vector3 from = hero.position;
+            run.Host.Command("mouse down 100 100");
+            run.Host.Command("mouse drag 100 160");
+            run.Host.Seconds(0.5f);
+            Vector3 moved = hero.position - from;
+            Assert.Equal(16, Player.PlayerState);
+            Assert.True(moved.x > 0.8f && Mathf.Abs(moved.z) < 0.1f, "moved " + moved);
+            Assert.InRange(Mathf.DeltaAngle(hero.eulerAngles.y, 90f), -2f, 2f);
+            // The camera has followed, still looking along +x.
+            Assert.InRange(camera.InverseTransformPoint(hero.position).z, 3f, 8f);
+            run.Host.Command("mouse up 100 160");
+            run.Host.Frames(2);
+            Assert.Equal(17, Player.PlayerState);
+            Assert.Equal(0f, hero.position.y, 2);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+}
