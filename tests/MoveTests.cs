@@ -114,6 +114,34 @@ public class MoveTests
     }
 
     [Fact]
+    public void TheHudFollowsHealthEnergyAndExpAndShowsTheAutosave()
+    {
+        using (Run run = Stage())
+        {
+            UIManagerCS ui = GManagerCS.instance.getUIManager();
+            float[] stat = AManager.instance.PlayerStatArray;
+            Hero.Health = stat[0] / 2f;
+            Hero.Energy = stat[1] / 4f;
+            Hero.Exp = 12;
+            run.Host.Frames(1);
+            // Bars 76 and 62 wide; one exp segment per tenth of the 25 that level 1 needs.
+            Assert.Equal(38f, ui.UI_HP[1].ClippingRect.rect.width, 2);
+            Assert.Equal(15.5f, ui.UI_MP[1].ClippingRect.rect.width, 2);
+            Assert.Equal(4, System.Array.FindAll(ui.UI_Exp, e => e.renderer.enabled).Length);
+
+            // Area_1 saves on entry; the popup shows for two seconds.
+            AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
+            run.Host.Command("axis Vertical 1");
+            for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
+            run.Host.Command("axis Vertical 0");
+            Assert.True(ui.UI_Saving.renderer.enabled);
+            run.Host.Seconds(2.1f);
+            Assert.False(ui.UI_Saving.renderer.enabled);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void TheJoystickMovesTheHeroInTheFrameOfTheCameraAnAreaTurns()
     {
         using (Run run = Stage())
@@ -131,6 +159,7 @@ public class MoveTests
             Transform hero = Player.transform;
             Vector3 from = hero.position;
             run.Host.Command("mouse down 100 100");
+            run.Host.Frames(1);
             run.Host.Command("mouse drag 100 160");
             run.Host.Seconds(0.5f);
             Vector3 moved = hero.position - from;

@@ -98,18 +98,20 @@ namespace UnityEngine
             Vector3 p = transform.position;
             transform.position = p + new Vector3(0, motion.y, 0);
             Bounds me = bounds;
+            // The whole way moved is tested, so a long step cannot pass through a thin box.
+            Bounds way = new Bounds(me.center - new Vector3(0, motion.y * 0.5f, 0), me.size + new Vector3(0, Math.Abs(motion.y), 0));
             foreach (Collider c in Physics.Solids(this))
             {
                 Bounds b = c.bounds;
-                if (!me.Intersects(b)) continue;
+                if (!way.Intersects(b)) continue;
                 if (motion.y <= 0 && p.y + (me.min.y - transform.position.y) >= b.max.y - stepOffset - 1e-4f)
                 {
                     transform.position += new Vector3(0, b.max.y - me.min.y, 0);
-                    flags |= CollisionFlags.Below; me = bounds;
+                    flags |= CollisionFlags.Below; me = way = bounds;
                 }
                 else if (motion.y > 0 && me.max.y > b.min.y && p.y < transform.position.y)
                 {
-                    transform.position = p; flags |= CollisionFlags.Above; me = bounds;
+                    transform.position = p; flags |= CollisionFlags.Above; me = way = bounds;
                 }
             }
             if ((flags & CollisionFlags.Below) == 0 && motion.y <= 0)
