@@ -50,7 +50,7 @@ public static class Effects
                 Motion(md, "SKILL1", 0.6f, 1, false).Shot(0.3f, "e_ba_batarang", "Bip01 R Forearm", 8f).Sound(0.3f, 1);
                 Motion(md, "SKILL2", 0.8f, 1, false).Strike(0.3f, "e_ba_spinkick", 3, 1f, 1.8f).Sound(0.3f, 2);
                 Motion(md, "SKILL3", 0.9f, 2, true).Move(0.1f, 0.8f, 3f).Strike(0.2f, "e_ba_slash", 1, 0.3f).Strike(0.45f, "e_ba_slash", 1, 0.3f).Strike(0.7f, "e_ba_slash", 2, 0.8f).Sound(0.2f, 1).Sound(0.45f, 2).Sound(0.7f, 3);
-                Motion(md, "SKILL4", 0.9f, 1, false).Move(0.05f, 0.3f, -3f).Strike(0.5f, "e_ba_batbomb", 3, 1.5f, 2.5f).Sound(0.5f, 3);
+                Motion(md, "SKILL4", 0.9f, 1, false).Move(0.05f, 0.3f, -3f).Bomb(0.3f, "e_ba_batbomb", 4f, 0.4f, 3, 1.5f).Sound(0.7f, 3);
                 Motion(md, "SKILL5", 0.9f, 1, false).Strike(0.4f, "e_ba_skill_05", 2, 1f, 2f).Sound(0.4f, 2);
                 Motion(md, "SKILL6", 1f, 2, false).Strike(0.6f, "e_ba_skill_06", 3, 2f, 3f).Sound(0.6f, 3);
                 break;
@@ -149,6 +149,31 @@ public static class Effects
         e.EndTime = 1f;
         e.ThrowSpeed = speed;
         Hits(e, 1, 0f, 1f, 1, 0.3f);
+        return m;
+    }
+
+    /// <summary>
+    /// A bomb thrown from the hero that does no harm itself; its blast (a child with EffectSubMoveCS)
+    /// hits everything round it for 0.3 s from blastAt.
+    /// </summary>
+    static MotionData Bomb(this MotionData m, float time, string effect, float speed, float blastAt, int attackType, float hitLength)
+    {
+        EffectDataCS e = Slot(m, time, effect, new Vector3(0.3f, 0.3f, 0.3f));
+        if (e.EffectObject.transform.childCount == 0)
+        {
+            GameObject blast = Widgets.Child(e.EffectObject.transform, "Blast");
+            blast.AddComponent<EffectSubMoveCS>();
+            Widgets.Box(blast, Vector3.zero, new Vector3(2.5f, 1f, 2.5f), true);
+        }
+        e.EffectType = 0;
+        e.StartPosition = new Vector3(0f, 0.5f, 0.5f);
+        e.EndTime = blastAt + 0.3f;
+        e.ThrowSpeed = speed;
+        e.SubEffectType = 0;
+        e.SubCrashStartTime = new[] { blastAt };
+        e.SubCrashEndTime = new[] { blastAt + 0.3f };
+        e.SubHitLength = new[] { hitLength };
+        e.SubAttackType = new[] { attackType };
         return m;
     }
 

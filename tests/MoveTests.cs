@@ -171,7 +171,8 @@ public class MoveTests
             run.Host.Command("mouse up 100 160");
             run.Host.Frames(2);
             Assert.Equal(17, Player.PlayerState);
-            Assert.Equal(0f, hero.position.y, 2);
+            // On the floor: the ground ray keeps it on the shadow plane, 0.005 above the top.
+            Assert.InRange(hero.position.y, 0f, 0.01f);
             Assert.Empty(Engine.Exceptions);
         }
     }
