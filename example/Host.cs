@@ -81,12 +81,20 @@ public class Host
     }
 
     /// <summary>What EZGUI does on a touch: the button's delegate gets the button. Among buttons of
-    /// the same name, the first one that is shown takes the tap.</summary>
+    /// the same name, the first one that is shown takes the tap; "&lt;object&gt;/&lt;button&gt;" takes
+    /// only a button under an object of that name.</summary>
     public bool Tap(string name)
     {
+        string under = name.Contains("/") ? name.Substring(0, name.LastIndexOf('/')) : null;
         foreach (UIButton b in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
-            if (b.name == name && b.Tap()) return true;
+            if (b.name == name.Substring(name.LastIndexOf('/') + 1) && (under == null || Under(b.transform, under)) && b.Tap()) return true;
         output.WriteLine("no shown button named " + name);
+        return false;
+    }
+
+    static bool Under(Transform t, string name)
+    {
+        for (t = t.parent; t != null; t = t.parent) if (t.name == name) return true;
         return false;
     }
 

@@ -25,6 +25,7 @@ public static class Stage
         GameObject camera = Widgets.Child(null, "Main Camera");
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
+        camera.AddComponent<Event3CameraCS>();
         camera.transform.position = new Vector3(0f, 3f, -9f);
 
         EventLocationCS location = Widgets.Add<EventLocationCS>(null, "Event_Location");
@@ -69,6 +70,7 @@ public static class Stage
                     Engine.Prefabs["Map/" + c + "-" + m + "/Map_Prefab"] = Map();
             Engine.Prefabs["Map/4-345/Map_Prefab"] = Map();
             Heroes.Register(manager);
+            EventPrefabs.Register(manager);
         }
     }
 

@@ -55,8 +55,6 @@ public partial class AManager : MonoBehaviour
 	public int intDummy1, intDummy2;
 	public float floatDummy1, floatDummy2;
 
-	public bool MainMenuGo;
-
 	/// <summary>
 	/// The playing hero's derived stats: 0 health, 1 energy, 2 attack, 3 defense, 4 critical %,
 	/// 5 critical damage %, 6 and 7 unused here, 8 to 10 the further stats of the menu.

@@ -735,7 +735,7 @@ public class GManagerCS : MonoBehaviour
 			isTalkSkipButton = false;
 		}
 		Object temres = Resources.Load("EventData/" + EventName);
-		TextAsset temtext = Instantiate(temres) as TextAsset;
+		TextAsset temtext = temres == null ? null : Instantiate(temres) as TextAsset;
 		if(temtext == null)
 		{
 			return false;

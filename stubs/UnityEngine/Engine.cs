@@ -213,6 +213,8 @@ namespace UnityEngine
         // ---- Instantiate ----
         internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
+            // An asset that is not an object tree (a text asset) is copied as Unity copies it.
+            if (original is TextAsset) return new TextAsset { name = original.name + "(Clone)", bytes = ((TextAsset)original).bytes };
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(src, null, map);

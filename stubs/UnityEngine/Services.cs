@@ -185,6 +185,8 @@ namespace UnityEngine
     {
         public byte[] bytes;
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+        /// <summary>As in Unity, the text itself.</summary>
+        public override string ToString() { return text; }
     }
 
     public static class Resources
