@@ -34,7 +34,10 @@ public partial class AManager : MonoBehaviour
 	public bool isCheat = false;
 	public bool isInvincible = false;
 	public bool isTestReceipt = false;
-	public bool isAssetBundles = false;
+	/// <summary>
+	/// Assets come from bundles at getAssetBundleURL() when the GAME_ASSET_BUNDLES setting is 1.
+	/// </summary>
+	public bool isAssetBundles = Environment.GetEnvironmentVariable("GAME_ASSET_BUNDLES") == "1";
 
 	public bool PlayUICheck;
 	public int SoundCheck;
@@ -138,7 +141,7 @@ public partial class AManager : MonoBehaviour
 
 	public string getAssetBundleURL()
 	{
-		return Environment.GetEnvironmentVariable("GAME_ASSETBUNDLE_URL") ?? "http://127.0.0.1:8090";
+		return Environment.GetEnvironmentVariable("GAME_ASSETBUNDLE_URL") ?? "http://127.0.0.1:8090/";
 	}
 
 	/// <summary>

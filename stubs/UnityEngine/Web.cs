@@ -35,7 +35,9 @@ namespace UnityEngine
                 return await r.Content.ReadAsByteArrayAsync();
             }
         }
-        public bool isDone { get { return task.IsCompleted; } }
+        /// <summary>A download finishes within the frame that waits on it (the server is on this machine),
+        /// so a run does not depend on how fast frames go by.</summary>
+        public bool isDone { get { ((IAsyncResult)task).AsyncWaitHandle.WaitOne(15000); return task.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public string error
         {

@@ -38,6 +38,8 @@ public class GameServer : IDisposable
     readonly TcpListener check, web;
     /// <summary>Where each request is logged; none by default.</summary>
     public TextWriter Log;
+    /// <summary>A folder of asset bundles served over HTTP by their paths; none by default.</summary>
+    public string BundleFolder;
 
     /// <summary>Port 0 takes a free port (see CheckPort, WebPort once started).</summary>
     public GameServer(int checkPort, int webPort)
@@ -138,6 +140,14 @@ public class GameServer : IDisposable
         StreamReader reader = new StreamReader(s, Encoding.ASCII);
         string[] request = (reader.ReadLine() ?? "").Split(' ');
         while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+        byte[] file = Bundle(request.Length > 1 && request[0] == "GET" ? request[1] : "");
+        if (file != null)
+        {
+            byte[] h = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/octet-stream\r\nContent-Length: " + file.Length + "\r\nConnection: close\r\n\r\n");
+            s.Write(h, 0, h.Length);
+            s.Write(file, 0, file.Length);
+            return;
+        }
         int status = 200;
         string body;
         try { body = Report(request.Length > 1 && request[0] == "GET" ? request[1] : "", ref status); }
@@ -151,6 +161,17 @@ public class GameServer : IDisposable
             + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + b.Length + "\r\nConnection: close\r\n\r\n");
         s.Write(head, 0, head.Length);
         s.Write(b, 0, b.Length);
+    }
+
+    /// <summary>The bundle file at that path (doubled slashes as one), or null.</summary>
+    byte[] Bundle(string target)
+    {
+        if (BundleFolder == null) return null;
+        string rel = Uri.UnescapeDataString(target).Replace("//", "/").TrimStart('/');
+        string full = Path.GetFullPath(Path.Combine(BundleFolder, rel));
+        if (!full.StartsWith(Path.GetFullPath(BundleFolder)) || !File.Exists(full)) return null;
+        if (Log != null) Log.WriteLine("bundle " + rel);
+        return File.ReadAllBytes(full);
     }
 
     /// <summary>Books one WWW report; the answer is the ledger's new total.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game server: `dotnet run --project stubs/server [-- <check port> <web port>]`
+// Stand-in for the game server: `dotnet run --project stubs/server [-- <check port> <web port> [<bundle folder>]]`
 // listens on 127.0.0.1 until Ctrl+C (defaults: AManager.PORT_LOGIN 9100 and PORT_WEB 8090).
 using System;
 using System.Threading;
@@ -12,6 +12,7 @@ public static class Program
         using (GameServer server = new GameServer(checkPort, webPort))
         {
             server.Log = Console.Out;
+            if (args.Length > 2) server.BundleFolder = args[2];
             server.Start();
             Console.WriteLine("game server on 127.0.0.1: check port " + server.CheckPort + ", web port " + server.WebPort + " (Ctrl+C stops)");
             ManualResetEvent stop = new ManualResetEvent(false);

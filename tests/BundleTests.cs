@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BundleTests
+{
+    /// <summary>Runs a stage with asset bundles on, served from a folder the host builds.</summary>
+    static void WithBundles(Action<Run, string, StringWriter> test)
+    {
+        using (Run run = new Run())
+        using (GameServer server = new GameServer(0, 0))
+        {
+            string folder = Path.Combine(run.Dir, "AssetBundles");
+            StringWriter log = new StringWriter();
+            server.BundleFolder = folder;
+            server.Log = TextWriter.Synchronized(log);
+            server.Start();
+            Environment.SetEnvironmentVariable("GAME_ASSET_BUNDLES", "1");
+            Environment.SetEnvironmentVariable("GAME_ASSETBUNDLE_URL", "http://127.0.0.1:" + server.WebPort + "/");
+            try
+            {
+                Bundles.Build(folder);
+                test(run, folder, log);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_ASSET_BUNDLES", null);
+                Environment.SetEnvironmentVariable("GAME_ASSETBUNDLE_URL", null);
+            }
+        }
+    }
+
+    [Fact]
+    public void TheTestSceneStartsTheStageWithMapAndMusicFromTheirBundles()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            Assert.True(run.Host.Load("TestScene"));
+            run.Host.Frames(2);
+            Assert.Equal("JLA_1_1", Application.loadedLevelName);
+            run.Host.Seconds(3f);
+            Assert.NotNull(GameObject.Find("Map_Prefab"));
+            Assert.True(SoundBGM.instance.IsPlaying());
+            Assert.Contains("bundle Map/1-1_Map_Prefab.unity3d", log.ToString());
+            Assert.Contains("bundle Sound/BGM/2.unity3d", log.ToString());
+            Assert.Empty(Engine.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void AMissingMusicBundleLeavesTheMusicAsItWas()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            File.Delete(Path.Combine(folder, "Sound", "BGM", "2.unity3d"));
+            run.Host.Load("JLA_1_1");
+            run.Host.Seconds(3f);
+            Assert.False(SoundBGM.instance.IsPlaying());
+            Assert.Contains("2 = www 소리없는 사운드 출력", run.Output.ToString());
+        });
+    }
+}
