@@ -86,8 +86,10 @@ public class Host
     public bool Tap(string name)
     {
         string under = name.Contains("/") ? name.Substring(0, name.LastIndexOf('/')) : null;
+        string button = name.Substring(name.LastIndexOf('/') + 1);
         foreach (UIButton b in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
-            if (b.name == name.Substring(name.LastIndexOf('/') + 1) && (under == null || Under(b.transform, under)) && b.Tap()) return true;
+            try { if (b.name == button && (under == null || Under(b.transform, under)) && b.Tap()) return true; }
+            catch (Exception e) { Engine.Report(e); return true; }
         output.WriteLine("no shown button named " + name);
         return false;
     }
