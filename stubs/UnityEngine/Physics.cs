@@ -18,6 +18,12 @@ namespace UnityEngine
             Vector3 a0 = min, a1 = max, b0 = b.min, b1 = b.max;
             return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
         }
+        /// <summary>Overlap with some depth; boxes that only touch do not overlap.</summary>
+        internal bool Overlaps(Bounds b)
+        {
+            Vector3 a0 = min, a1 = max, b0 = b.min, b1 = b.max;
+            return a0.x < b1.x && a1.x > b0.x && a0.y < b1.y && a1.y > b0.y && a0.z < b1.z && a1.z > b0.z;
+        }
         public bool Contains(Vector3 p)
         {
             Vector3 a0 = min, a1 = max;
@@ -119,7 +125,7 @@ namespace UnityEngine
         {
             Bounds me = bounds;
             Bounds body = new Bounds(me.center + new Vector3(0, stepOffset * 0.5f, 0), me.size - new Vector3(0, stepOffset, 0));
-            foreach (Collider c in Physics.Solids(this)) if (body.Intersects(c.bounds)) return true;
+            foreach (Collider c in Physics.Solids(this)) if (body.Overlaps(c.bounds)) return true;
             return false;
         }
     }
