@@ -25,8 +25,8 @@ public static class Heroes
             Engine.Prefabs[a.HeroDir[h] + Names[h]] = Body(Names[h]);
             for (int c = 0; c < a.CostumeMaxNum[h]; c++)
             {
-                Engine.Prefabs[a.HeroDir[h] + c] = Model(c);
-                Engine.Prefabs[a.HeroDir[h] + "e_" + c] = Model(c);
+                Engine.Prefabs[a.HeroDir[h] + c] = Model(a, h, c);
+                Engine.Prefabs[a.HeroDir[h] + "e_" + c] = Model(a, h, c);
             }
         }
     }
@@ -44,13 +44,20 @@ public static class Heroes
         return hero;
     }
 
-    static GameObject Model(int costume)
+    /// <summary>A costume model: its clips, and a mesh for each part the menu tints
+    /// (AManager.HeroTransformName; "Body" always).</summary>
+    static GameObject Model(AManager a, int hero, int costume)
     {
         GameObject model = Widgets.Child(null, "Model_" + costume);
         Animation anim = model.AddComponent<Animation>();
         foreach (string clip in Clips)
             anim.AddClip(clip, clip.StartsWith("Attack_") ? 0.6f : clip.StartsWith("Skill") ? 1.2f : 1f);
         Widgets.Add<SkinnedMeshRenderer>(model.transform, "Body");
+        for (int k = 0; k < 7; k++)
+        {
+            string part = a.HeroTransformName[hero * 5 + costume, k];
+            if (!string.IsNullOrEmpty(part) && part != "Body") Widgets.Add<SkinnedMeshRenderer>(model.transform, part);
+        }
         foreach (string bone in new[] { "Bip01 Spine1", "Bip01 L Calf", "Bip01 R Calf", "Bip01 L Forearm", "Bip01 R Forearm" })
             Widgets.Child(model.transform, bone);
         return model;

@@ -42,6 +42,19 @@ public static class Hud
         Make<SpriteText>(r, Widgets.Numbered(22, 13, "_DetailInfoNum_Text"));
         Make<UIPanel>(r, new[] { "6_Help_Panel" });
         Make<UIButton>(r, new[] { "5_HelpLeft_Button", "6_HelpRight_Button", "8_HelpBack_Button", "9_HelpExit_Button" });
+        // Each card button carries its icon and level images, and each card slot its icon, as
+        // children that Start finds by name.
+        for (int i = 0; i < menu.CardIcon_Button.Length; i++)
+        {
+            menu.CardIcon_Button[i] = Widgets.Add<UIButton>(r, i + "_CardIcon_Button");
+            menu.CardIcon_Img[i] = Widgets.Add<PackedSprite>(menu.CardIcon_Button[i].transform, "CardIcon_Img");
+            menu.CardLevel_Img[i] = Widgets.Add<PackedSprite>(menu.CardIcon_Button[i].transform, "CardLevel_Img");
+        }
+        for (int i = 0; i < menu.SlotCardIcon_Button.Length; i++)
+        {
+            menu.SlotCardIcon_Button[i] = Widgets.Add<UIButton>(r, i + "_SlotCardIcon_Button");
+            menu.SlotCardIcon_Img[i] = Widgets.Add<PackedSprite>(menu.SlotCardIcon_Button[i].transform, "SlotCardIcon_Img");
+        }
         Widgets.Fill(menu, r, new Dictionary<string, string[]> {
             { "TopTextSelect_Button", Widgets.Numbered(7, 4, "_TopTextSelect_Button") },
             { "List_Button", Widgets.Numbered(1, 4, "_List_Button") },
@@ -55,8 +68,6 @@ public static class Hud
             { "SlotIcon_Img", Widgets.Numbered(0, 5, "_SlotIcon_Img") },
             { "SkillNowInfo_Text", new[] { "10_SkillNowInfo_0_Text", "10_SkillNowInfo_1_Text", "10_SkillNowInfo_2_Text" } },
             { "SkillNextInfo_Text", new[] { "16_SkillNextInfo_0_Text", "16_SkillNextInfo_1_Text", "16_SkillNextInfo_2_Text" } },
-            { "CardIcon_Button", Widgets.Numbered(0, 30, "_CardIcon_Button") },
-            { "SlotCardIcon_Button", Widgets.Numbered(0, 3, "_SlotCardIcon_Button") },
             { "OptionList_Button", Widgets.Numbered(0, 5, "_Option_List_Button") },
             { "ActiveIcon_Button", Widgets.Numbered(24, 6, "_ActiveIcon_Button") },
             { "PassiveIcon_Button", Widgets.Numbered(30, 6, "_PassiveIcon_Button") },

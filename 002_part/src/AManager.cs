@@ -91,11 +91,31 @@ public partial class AManager : MonoBehaviour
 	/// </summary>
 	public string[] HeroDir = { "Hero/Superman/", "Hero/Batman/", "Hero/WonderWoman/", "Hero/GreenLantern/", "Hero/Flash/" };
 	public string[] HeroName = { "Superman", "Batman", "Wonder Woman", "Green Lantern", "Flash" };
-	public int[] CostumeMaxNum = { 3, 3, 3, 3, 3 };
 	/// <summary>
-	/// Five rows per hero, one per costume: the names of the model parts the menu tints.
+	/// Costumes of each hero, as many as the menu's costume tables name (the fifth hero has four).
 	/// </summary>
-	public string[,] HeroTransformName = new string[25, 7];
+	public int[] CostumeMaxNum = { 5, 5, 5, 5, 4 };
+	/// <summary>
+	/// Five rows per hero, one per costume: the names of the model parts the menu tints (up to
+	/// seven; part 0 gives the full brightness). Placeholder values.
+	/// </summary>
+	public string[,] HeroTransformName = new string[25, 7] {
+		{ "Body", "Head", "Cape", null, null, null, null }, { "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", null, null, null, null }, { "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null }, { "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null }, { "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null }, { "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null }, { "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null }, { "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null }, { "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", null, null, null, null, null }, { "Body", "Head", null, null, null, null, null },
+		{ "Body", "Head", null, null, null, null, null }, { "Body", "Head", null, null, null, null, null },
+		{ null, null, null, null, null, null, null },
+	};
 
 	public void OnApplicationStart()
 	{
