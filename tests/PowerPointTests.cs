@@ -17,8 +17,6 @@ public class PowerPointTests
         run.Host.Frames(2);
         AManager.instance.PORT_LOGIN = checkPort;
         AManager.instance.PORT_WEB = webPort;
-        // The costume models' part names are the pause menu's data (not yet given); "Body" is the part the host's models have.
-        for (int i = 0; i < 25; i++) AManager.instance.HeroTransformName[i, 0] = "Body";
         run.Host.Command("tap Pause");
         return GameObject.Find("Script_Main").GetComponent<PlayUIMainScript>();
     }
