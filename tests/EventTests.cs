@@ -118,7 +118,7 @@ public class EventTests
     }
 
     [Fact]
-    public void TheReviewOfferGivesPowerPointsOnceAndOpensTheStorePage()
+    public void TheReviewOfferGivesPowerPointsAndOpensTheStorePage()
     {
         using (Run run = new Run())
         {
