@@ -45,6 +45,7 @@ public static class StageMonsters
         set1.LockArea = new[] { lock1 };
         set1.LockDoor = new[] { new DoorSet { DoorLocation = door0, isView = true } };
         set1.isSave = true;
+        set1.OpenEventName = "s1";
         area1.Mon1 = new[] { monA, monA };
         area1.MonTrans1 = Points(area1.transform, "MonTrans1_", new Vector3(-2f, 0f, 5f), new Vector3(2f, 0f, 5f));
         area1.MonCostume1 = new[] { 0, 0 };
@@ -58,13 +59,14 @@ public static class StageMonsters
         area1.A_OpenArea = new[] { open1 };
         area1.openDoor = new[] { new DoorSet { DoorLocation = door1, isView = false } };
 
-        // Area 2, the last: the boss, whose death ends the stage.
+        // Area 2, the last: the boss, whose death plays the ending event that ends the stage.
         AreaClearCS area2 = Area(areaCamera, "Area_2", new Vector3(0f, 0f, 12f));
         area2.Mon1 = new[] { boss };
         area2.MonTrans1 = Points(area2.transform, "MonTrans1_", new Vector3(0f, 0f, 16f));
         area2.MonCostume1 = new[] { 0 };
         area2.MonLevel_1 = new[] { 3 };
         area2.MonType_1 = new[] { 70 };
+        area2.EndEventName = "s2";
 
         // Boxes beside the start: one leaves a health item, the other an energy item.
         Place(box1, areaMap, "ItemBox_1", new Vector3(2f, 0f, -4f));

@@ -15,7 +15,7 @@ public class MonsterTests
         return run;
     }
 
-    /// <summary>Walks the hero up the way until Area_1 has been entered.</summary>
+    /// <summary>Walks the hero up the way until Area_1 has been entered, and skips its opening event.</summary>
     static void EnterArea(Run run)
     {
         AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
@@ -24,6 +24,9 @@ public class MonsterTests
         run.Host.Command("axis Vertical 0");
         run.Host.Frames(1);
         Assert.True(area.isEnter);
+        for (int i = 0; i < 300 && GManagerCS.instance.isEventScript; i++)
+            run.Host.Command("tap Skip");
+        Assert.False(GManagerCS.instance.isEventScript);
     }
 
     static MonsterMoveCS[] Monsters()
