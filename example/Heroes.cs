@@ -27,8 +27,8 @@ public static class Heroes
             Engine.Prefabs[a.HeroDir[h] + Names[h]] = body;
             for (int c = 0; c < a.CostumeMaxNum[h]; c++)
             {
-                Engine.Prefabs[a.HeroDir[h] + c] = Model(c);
-                Engine.Prefabs[a.HeroDir[h] + "e_" + c] = Model(c);
+                Engine.Prefabs[a.HeroDir[h] + c] = Model(a, h, c);
+                Engine.Prefabs[a.HeroDir[h] + "e_" + c] = Model(a, h, c);
             }
         }
     }
@@ -49,13 +49,20 @@ public static class Heroes
         return hero;
     }
 
-    static GameObject Model(int costume)
+    /// <summary>A costume model: its clips, and a mesh for each part the menu tints
+    /// (AManager.HeroTransformName; "Body" always).</summary>
+    static GameObject Model(AManager a, int hero, int costume)
     {
         GameObject model = Widgets.Child(null, "Model_" + costume);
         Animation anim = model.AddComponent<Animation>();
         foreach (string clip in Clips)
             anim.AddClip(clip, clip.StartsWith("Attack_") ? 0.6f : clip.StartsWith("Skill") ? 1.2f : 1f);
         Widgets.Add<SkinnedMeshRenderer>(model.transform, "Body");
+        for (int k = 0; k < 7; k++)
+        {
+            string part = a.HeroTransformName[hero * 5 + costume, k];
+            if (!string.IsNullOrEmpty(part) && part != "Body") Widgets.Add<SkinnedMeshRenderer>(model.transform, part);
+        }
         // The bones that effects link to, at a plain body's heights.
         string[] bones = { "Bip01 Spine1", "Bip01 Head", "Bip01 L Calf", "Bip01 R Calf", "Bip01 L Foot", "Bip01 R Foot", "Bip01 L Forearm", "Bip01 R Forearm" };
         float[] heights = { 0.6f, 0.9f, 0.25f, 0.25f, 0.05f, 0.05f, 0.6f, 0.6f };

@@ -81,13 +81,22 @@ public class Host
     }
 
     /// <summary>What EZGUI does on a touch: the button's delegate gets the button. Among buttons of
-    /// the same name, the first one that is shown takes the tap.</summary>
+    /// the same name, the first one that is shown takes the tap; "&lt;object&gt;/&lt;button&gt;" takes
+    /// only a button under an object of that name.</summary>
     public bool Tap(string name)
     {
+        string under = name.Contains("/") ? name.Substring(0, name.LastIndexOf('/')) : null;
+        string button = name.Substring(name.LastIndexOf('/') + 1);
         foreach (UIButton b in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
-            try { if (b.name == name && b.Tap()) return true; }
+            try { if (b.name == button && (under == null || Under(b.transform, under)) && b.Tap()) return true; }
             catch (Exception e) { Engine.Report(e); return true; }
         output.WriteLine("no shown button named " + name);
+        return false;
+    }
+
+    static bool Under(Transform t, string name)
+    {
+        for (t = t.parent; t != null; t = t.parent) if (t.name == name) return true;
         return false;
     }
 

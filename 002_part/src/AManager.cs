@@ -34,7 +34,10 @@ public partial class AManager : MonoBehaviour
 	public bool isCheat = false;
 	public bool isInvincible = false;
 	public bool isTestReceipt = false;
-	public bool isAssetBundles = false;
+	/// <summary>
+	/// Assets come from bundles at getAssetBundleURL() when the GAME_ASSET_BUNDLES setting is 1.
+	/// </summary>
+	public bool isAssetBundles = Environment.GetEnvironmentVariable("GAME_ASSET_BUNDLES") == "1";
 
 	public bool PlayUICheck;
 	public int SoundCheck;
@@ -54,8 +57,6 @@ public partial class AManager : MonoBehaviour
 	public bool isDummy1, isDummy2;
 	public int intDummy1, intDummy2;
 	public float floatDummy1, floatDummy2;
-
-	public bool MainMenuGo;
 
 	/// <summary>
 	/// The playing hero's derived stats: 0 health, 1 energy, 2 attack, 3 defense, 4 critical %,
@@ -91,11 +92,31 @@ public partial class AManager : MonoBehaviour
 	/// </summary>
 	public string[] HeroDir = { "Hero/Superman/", "Hero/Batman/", "Hero/WonderWoman/", "Hero/GreenLantern/", "Hero/Flash/" };
 	public string[] HeroName = { "Superman", "Batman", "Wonder Woman", "Green Lantern", "Flash" };
-	public int[] CostumeMaxNum = { 3, 3, 3, 3, 3 };
 	/// <summary>
-	/// Five rows per hero, one per costume: the names of the model parts the menu tints.
+	/// Costumes of each hero, as many as the menu's costume tables name (the fifth hero has four).
 	/// </summary>
-	public string[,] HeroTransformName = new string[25, 7];
+	public int[] CostumeMaxNum = { 5, 5, 5, 5, 4 };
+	/// <summary>
+	/// Five rows per hero, one per costume: the names of the model parts the menu tints (up to
+	/// seven; part 0 gives the full brightness). Placeholder values.
+	/// </summary>
+	public string[,] HeroTransformName = new string[25, 7] {
+		{ "Body", "Head", "Cape", null, null, null, null }, { "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", null, null, null, null }, { "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", null, null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null }, { "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null }, { "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Cape", "Belt", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null }, { "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null }, { "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Tiara", "Lasso", null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null }, { "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null }, { "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", "Ring", null, null, null, null },
+		{ "Body", "Head", null, null, null, null, null }, { "Body", "Head", null, null, null, null, null },
+		{ "Body", "Head", null, null, null, null, null }, { "Body", "Head", null, null, null, null, null },
+		{ null, null, null, null, null, null, null },
+	};
 
 	public void OnApplicationStart()
 	{
@@ -138,7 +159,7 @@ public partial class AManager : MonoBehaviour
 
 	public string getAssetBundleURL()
 	{
-		return Environment.GetEnvironmentVariable("GAME_ASSETBUNDLE_URL") ?? "http://127.0.0.1:8090";
+		return Environment.GetEnvironmentVariable("GAME_ASSETBUNDLE_URL") ?? "http://127.0.0.1:8090/";
 	}
 
 	/// <summary>
