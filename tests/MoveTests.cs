@@ -15,6 +15,17 @@ public class MoveTests
         return run;
     }
 
+    /// <summary>Walks up into Area_1 and skips the event it opens; its first wave is then out.</summary>
+    static void EnterArea(Run run)
+    {
+        AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
+        run.Host.Command("axis Vertical 1");
+        for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
+        run.Host.Command("axis Vertical 0");
+        for (int i = 0; i < 300 && GManagerCS.instance.isEventScript; i++) run.Host.Command("tap Skip");
+        Assert.False(GManagerCS.instance.isEventScript);
+    }
+
     [Fact]
     public void FireTapsStepThroughTheComboAndEachStepMakesItsEffectAtItsTime()
     {
@@ -54,15 +65,17 @@ public class MoveTests
     {
         using (Run run = Stage())
         {
-            // Up into Area_1, whose first wave comes at the hero; one blow when the first is near.
-            AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
-            run.Host.Command("axis Vertical 1");
-            for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
-            run.Host.Command("axis Vertical 0");
+            // The event leaves the hero beside the wave: turn to the nearest monster, then one blow.
+            EnterArea(run);
             Transform hero = Player.transform;
             MonsterMoveCS[] monsters = System.Array.ConvertAll(System.Array.FindAll(GManagerCS.instance.getMonsterObject(), m => m != null), m => m.GetComponent<MonsterMoveCS>());
-            for (int i = 0; i < 150 && !System.Array.Exists(monsters, m => Vector3.Distance(hero.position, m.transform.position) < 1.8f); i++)
-                run.Host.Frames(1);
+            System.Array.Sort(monsters, (m, n) => Vector3.Distance(hero.position, m.transform.position).CompareTo(Vector3.Distance(hero.position, n.transform.position)));
+            Vector3 to = monsters[0].transform.position - hero.position;
+            run.Host.Command("axis Horizontal " + to.x.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            run.Host.Command("axis Vertical " + to.z.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            run.Host.Frames(1);
+            run.Host.Command("axis Horizontal 0");
+            run.Host.Command("axis Vertical 0");
             run.Host.Command("tap Fire");
             run.Host.Seconds(0.3f);
             // Each monster the blow reached has lost health and counts one hit.
@@ -129,11 +142,10 @@ public class MoveTests
             Assert.Equal(15.5f, ui.UI_MP[1].ClippingRect.rect.width, 2);
             Assert.Equal(4, System.Array.FindAll(ui.UI_Exp, e => e.renderer.enabled).Length);
 
-            // Area_1 saves on entry; the popup shows for two seconds.
-            AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
-            run.Host.Command("axis Vertical 1");
-            for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
-            run.Host.Command("axis Vertical 0");
+            // Area_1 saves on entry, and the popup shows for two seconds; the camera has snapped to
+            // the area's framing, 6 from the pivot.
+            EnterArea(run);
+            Assert.Equal(6f, Vector3.Distance(GameObject.Find("Main Camera").transform.position, GameObject.Find("HeroCenter").transform.position), 3);
             Assert.True(ui.UI_Saving.renderer.enabled);
             run.Host.Seconds(2.1f);
             Assert.False(ui.UI_Saving.renderer.enabled);
@@ -142,17 +154,14 @@ public class MoveTests
     }
 
     [Fact]
-    public void TheJoystickMovesTheHeroInTheFrameOfTheCameraAnAreaTurns()
+    public void TheJoystickMovesTheHeroInTheFrameOfTheCamera()
     {
         using (Run run = Stage())
         {
-            // Area_1 turns the camera to look along +x.
-            GameObject.Find("Area_1").GetComponent<AreaSetCS>().WidthAngle = 90f;
-            run.Host.Command("axis Vertical 1");
-            for (int i = 0; i < 120 && !GameObject.Find("Area_1").GetComponent<AreaSetCS>().isEnter; i++) run.Host.Frames(1);
-            run.Host.Command("axis Vertical 0");
-            run.Host.Seconds(1.5f);
+            // An area's camera data, turned to look along +x.
             Transform camera = GameObject.Find("Main Camera").transform;
+            camera.GetComponent<CameraMoveCS>().setCameraData(0, 4f, 90f, 30f, null);
+            run.Host.Seconds(1.5f);
             Assert.InRange(Mathf.DeltaAngle(camera.eulerAngles.y, 90f), -2f, 2f);
 
             // The joystick's centre is at screen (100, 100); dragging its knob up runs "up" the screen.
