@@ -77,10 +77,16 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
-        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(localScale, p) ; }
+        /// <summary>Local to world through every parent's position, rotation and scale.</summary>
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            Vector3 inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
+            return parentT == null ? inParent : parentT.TransformPoint(inParent);
+        }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
+            if (parentT != null) p = parentT.InverseTransformPoint(p);
+            Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
