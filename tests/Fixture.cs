@@ -39,3 +39,31 @@ public class Run : IDisposable
         try { Directory.Delete(Dir, true); } catch (IOException) { }
     }
 }
+
+/// <summary>The stage as the tests play it.</summary>
+public static class Play
+{
+    public static _HeroClass Hero { get { return AManager.instance.HeroClass[AManager.instance.GameSaveClass.PlayHeroIndex]; } }
+
+    /// <summary>A fresh run of JLA_1_1, a few frames in.</summary>
+    public static Run Stage()
+    {
+        Run run = new Run();
+        Assert.True(run.Host.Load("JLA_1_1"));
+        run.Host.Frames(5);
+        return run;
+    }
+
+    /// <summary>Walks the hero up the way into Area_1 and skips the event it opens; its first wave is then out.</summary>
+    public static void EnterArea(Run run)
+    {
+        AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
+        run.Host.Command("axis Vertical 1");
+        for (int i = 0; i < 300 && !area.isEnter; i++) run.Host.Frames(1);
+        run.Host.Command("axis Vertical 0");
+        run.Host.Frames(1);
+        Assert.True(area.isEnter);
+        for (int i = 0; i < 300 && GManagerCS.instance.isEventScript; i++) run.Host.Command("tap Skip");
+        Assert.False(GManagerCS.instance.isEventScript);
+    }
+}

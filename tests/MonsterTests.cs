@@ -5,29 +5,8 @@ using Xunit;
 /// <summary>Monster waves in JLA_1_1: the hero walks up into Area_1, whose waves come at it.</summary>
 public class MonsterTests
 {
-    static _HeroClass Hero { get { return AManager.instance.HeroClass[AManager.instance.GameSaveClass.PlayHeroIndex]; } }
 
-    static Run Stage()
-    {
-        Run run = new Run();
-        Assert.True(run.Host.Load("JLA_1_1"));
-        run.Host.Frames(5);
-        return run;
-    }
 
-    /// <summary>Walks the hero up the way until Area_1 has been entered, and skips its opening event.</summary>
-    static void EnterArea(Run run)
-    {
-        AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
-        run.Host.Command("axis Vertical 1");
-        for (int i = 0; i < 300 && !area.isEnter; i++) run.Host.Frames(1);
-        run.Host.Command("axis Vertical 0");
-        run.Host.Frames(1);
-        Assert.True(area.isEnter);
-        for (int i = 0; i < 300 && GManagerCS.instance.isEventScript; i++)
-            run.Host.Command("tap Skip");
-        Assert.False(GManagerCS.instance.isEventScript);
-    }
 
     static MonsterMoveCS[] Monsters()
     {
@@ -43,9 +22,9 @@ public class MonsterTests
     [Fact]
     public void EnteringAnAreaSpawnsWaveOneAndKillingItSpawnsWaveTwo()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
-            EnterArea(run);
+            Play.EnterArea(run);
             MonsterMoveCS[] wave1 = Monsters();
             Assert.Equal(new[] { "Mon_Jo_AM", "Mon_Jo_AM" }, Array.ConvertAll(wave1, m => m.name));
             Assert.False(GameObject.Find("Lock_1").collider.isTrigger);
@@ -70,20 +49,20 @@ public class MonsterTests
     [Fact]
     public void AMonsterAttackWindowLowersTheHeroHealthOncePerWindow()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
-            EnterArea(run);
+            Play.EnterArea(run);
             MonsterMoveCS[] wave1 = Monsters();
             Hit(wave1[1], 10000);
             MonsterMoveCS monster = wave1[0];
             int hits = 0, windows = 0;
             bool inWindow = false;
-            float health = Hero.Health;
+            float health = Play.Hero.Health;
             for (int i = 0; i < 300 && windows < 2; i++)
             {
                 run.Host.Frames(1);
-                if (Hero.Health < health) hits++;
-                health = Hero.Health;
+                if (Play.Hero.Health < health) hits++;
+                health = Play.Hero.Health;
                 bool now = monster.monsterState == 10 && Time.time - monster.AttackStartTime >= 0.3f && Time.time - monster.AttackStartTime <= 0.5f;
                 if (inWindow && !now) windows++;
                 inWindow = now;
@@ -97,18 +76,18 @@ public class MonsterTests
     [Fact]
     public void AKilledMonsterGivesExperienceAndTheLevelRisesAtTheThreshold()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
-            EnterArea(run);
+            Play.EnterArea(run);
             // Level 1 needs 25; the level-1 monsters give 10 each and the level-2 one 15.
             MonsterMoveCS[] wave1 = Monsters();
             Hit(wave1[0], 10000);
             Hit(wave1[1], 10000);
-            Assert.Equal(20, Hero.Exp);
-            Assert.Equal(1, Hero.Level);
+            Assert.Equal(20, Play.Hero.Exp);
+            Assert.Equal(1, Play.Hero.Level);
             Hit(Monsters()[0], 10000);
-            Assert.Equal(2, Hero.Level);
-            Assert.Equal(0, Hero.Exp);
+            Assert.Equal(2, Play.Hero.Level);
+            Assert.Equal(0, Play.Hero.Exp);
             Assert.Equal("2", GManagerCS.instance.getUIManager().UI_LevelText.Text);
             Assert.NotNull(GameObject.Find("level_up(Clone)"));
         }
@@ -117,14 +96,14 @@ public class MonsterTests
     [Fact]
     public void TheHeroAtNoHealthGetsTheDiePopup()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
-            EnterArea(run);
+            Play.EnterArea(run);
             // Down to its last point as the first attack comes.
             for (int i = 0; i < 600 && Array.TrueForAll(Monsters(), m => m.monsterState < 10); i++) run.Host.Frames(1);
-            Hero.Health = 1f;
+            Play.Hero.Health = 1f;
             for (int i = 0; i < 150 && GameObject.Find("DiePopup") == null; i++) run.Host.Frames(1);
-            Assert.Equal(0f, Hero.Health);
+            Assert.Equal(0f, Play.Hero.Health);
             Assert.Equal("PlayUI_Files", GameObject.Find("DiePopup").transform.parent.name);
             Assert.True(AManager.instance.PlayUICheck);
         }
@@ -133,26 +112,26 @@ public class MonsterTests
     [Fact]
     public void AnItemFromABrokenBoxHealsAQuarterOfTheMaximum()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             float max = AManager.instance.PlayerStatArray[0];
-            Hero.Health = max / 10f;
+            Play.Hero.Health = max / 10f;
             GameObject.Find("ItemBox_1").GetComponent<BoxMoveCS>().setHit(GManagerCS.instance.getHeroTransform(), 10);
             run.Host.Frames(1);
             Assert.Null(GameObject.Find("ItemBox_1"));
             run.Host.Command("axis Horizontal 1");
             for (int i = 0; i < 120 && GameObject.Find("Item_Effect_01(Clone)") != null; i++) run.Host.Frames(1);
             Assert.Null(GameObject.Find("Item_Effect_01(Clone)"));
-            Assert.Equal(max / 10f + max / 4f, Hero.Health, 3);
+            Assert.Equal(max / 10f + max / 4f, Play.Hero.Health, 3);
         }
     }
 
     [Fact]
     public void APauseHoldsAMonsterAttackAndShiftsItsTimer()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
-            EnterArea(run);
+            Play.EnterArea(run);
             MonsterMoveCS monster = Monsters()[0];
             for (int i = 0; i < 600 && monster.monsterState != 10; i++) run.Host.Frames(1);
             float start = monster.AttackStartTime;

@@ -5,31 +5,13 @@ using Xunit;
 public class MoveTests
 {
     static PlayerMoveCS Player { get { return GManagerCS.instance.getHeroTransform().GetComponent<PlayerMoveCS>(); } }
-    static _HeroClass Hero { get { return AManager.instance.HeroClass[AManager.instance.GameSaveClass.PlayHeroIndex]; } }
 
-    static Run Stage()
-    {
-        Run run = new Run();
-        Assert.True(run.Host.Load("JLA_1_1"));
-        run.Host.Frames(3);
-        return run;
-    }
 
-    /// <summary>Walks up into Area_1 and skips the event it opens; its first wave is then out.</summary>
-    static void EnterArea(Run run)
-    {
-        AreaSetCS area = GameObject.Find("Area_1").GetComponent<AreaSetCS>();
-        run.Host.Command("axis Vertical 1");
-        for (int i = 0; i < 120 && !area.isEnter; i++) run.Host.Frames(1);
-        run.Host.Command("axis Vertical 0");
-        for (int i = 0; i < 300 && GManagerCS.instance.isEventScript; i++) run.Host.Command("tap Skip");
-        Assert.False(GManagerCS.instance.isEventScript);
-    }
 
     [Fact]
     public void FireTapsStepThroughTheComboAndEachStepMakesItsEffectAtItsTime()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             run.Host.Command("tap Fire");
             for (int step = 0; step < 4; step++)
@@ -63,10 +45,10 @@ public class MoveTests
     [Fact]
     public void ABlowOnAMonsterHitsItAndTheHudShowsTheCountAndItsBar()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             // The event leaves the hero beside the wave: turn to the nearest monster, then one blow.
-            EnterArea(run);
+            Play.EnterArea(run);
             Transform hero = Player.transform;
             MonsterMoveCS[] monsters = System.Array.ConvertAll(System.Array.FindAll(GManagerCS.instance.getMonsterObject(), m => m != null), m => m.GetComponent<MonsterMoveCS>());
             System.Array.Sort(monsters, (m, n) => Vector3.Distance(hero.position, m.transform.position).CompareTo(Vector3.Distance(hero.position, n.transform.position)));
@@ -92,36 +74,36 @@ public class MoveTests
     [Fact]
     public void ASkillEnergyCannotPayIsRefusedAndOneItCanPaysAndStartsItsCooldown()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             // Superman's slots: 1 flight (skill 0, 10 energy), 2 uppercut (skill 1, 20 energy).
             UIManagerCS ui = GManagerCS.instance.getUIManager();
-            Hero.Energy = 15f;
+            Play.Hero.Energy = 15f;
             run.Host.Frames(1);
             Assert.True(ui.UI_FailSkill[1].renderer.enabled);
             Assert.False(ui.UI_FailSkill[0].renderer.enabled);
 
             run.Host.Command("tap Skill2");
             Assert.Equal(17, Player.PlayerState);
-            Assert.Equal(15f, Hero.Energy);
-            Assert.Equal(Hero.ActiveSkillMaxTime[1], Hero.ActiveSkillCoolTime[1]);
+            Assert.Equal(15f, Play.Hero.Energy);
+            Assert.Equal(Play.Hero.ActiveSkillMaxTime[1], Play.Hero.ActiveSkillCoolTime[1]);
 
             run.Host.Command("tap Skill1");
             Assert.Equal(37, Player.PlayerState);
-            Assert.Equal(5f, Hero.Energy);
+            Assert.Equal(5f, Play.Hero.Energy);
             // Its 5.5 s cooldown, less the cooldown stat's percent.
-            Assert.Equal(5.5f * (1f - AManager.instance.PlayerStatArray[10] / 100f), Hero.ActiveSkillMaxTime[0], 4);
-            Assert.True(Hero.ActiveSkillCoolTime[0] < 0.1f);
+            Assert.Equal(5.5f * (1f - AManager.instance.PlayerStatArray[10] / 100f), Play.Hero.ActiveSkillMaxTime[0], 4);
+            Assert.True(Play.Hero.ActiveSkillCoolTime[0] < 0.1f);
             run.Host.Seconds(1f);
             // The icon fills as the cooldown runs: a fifth of the 20 high clip after about 1.1 s.
             float filled = ui.UI_Skill_OnImg[0].ClippingRect.rect.height;
             Assert.InRange(filled, 3f, 5f);
 
             // Not ready yet: a second press is refused and costs nothing.
-            Hero.Energy = 50f;
+            Play.Hero.Energy = 50f;
             run.Host.Seconds(1f);
             run.Host.Command("tap Skill1");
-            Assert.Equal(50f, Hero.Energy);
+            Assert.Equal(50f, Play.Hero.Energy);
             Assert.Empty(Engine.Exceptions);
         }
     }
@@ -129,13 +111,13 @@ public class MoveTests
     [Fact]
     public void TheHudFollowsHealthEnergyAndExpAndShowsTheAutosave()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             UIManagerCS ui = GManagerCS.instance.getUIManager();
             float[] stat = AManager.instance.PlayerStatArray;
-            Hero.Health = stat[0] / 2f;
-            Hero.Energy = stat[1] / 4f;
-            Hero.Exp = 12;
+            Play.Hero.Health = stat[0] / 2f;
+            Play.Hero.Energy = stat[1] / 4f;
+            Play.Hero.Exp = 12;
             run.Host.Frames(1);
             // Bars 76 and 62 wide; one exp segment per tenth of the 25 that level 1 needs.
             Assert.Equal(38f, ui.UI_HP[1].ClippingRect.rect.width, 2);
@@ -144,7 +126,7 @@ public class MoveTests
 
             // Area_1 saves on entry, and the popup shows for two seconds; the camera has snapped to
             // the area's framing, 6 from the pivot.
-            EnterArea(run);
+            Play.EnterArea(run);
             Assert.Equal(6f, Vector3.Distance(GameObject.Find("Main Camera").transform.position, GameObject.Find("HeroCenter").transform.position), 3);
             Assert.True(ui.UI_Saving.renderer.enabled);
             run.Host.Seconds(2.1f);
@@ -156,7 +138,7 @@ public class MoveTests
     [Fact]
     public void TheJoystickMovesTheHeroInTheFrameOfTheCamera()
     {
-        using (Run run = Stage())
+        using (Run run = Play.Stage())
         {
             // An area's camera data, turned to look along +x.
             Transform camera = GameObject.Find("Main Camera").transform;
