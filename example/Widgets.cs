@@ -40,9 +40,10 @@ public static class Widgets
             {
                 Array a = (Array)f.GetValue(script);
                 int len;
-                if (a == null || lengths.TryGetValue(f.Name, out len) && a.Length != len)
+                bool sized = lengths.TryGetValue(f.Name, out len);
+                if (a == null || sized && a.Length != len)
                 {
-                    a = Array.CreateInstance(t, lengths.TryGetValue(f.Name, out len) ? len : n != null ? n.Length : 0);
+                    a = Array.CreateInstance(t, sized ? len : n != null ? n.Length : 0);
                     f.SetValue(script, a);
                 }
                 for (int i = 0; i < a.Length; i++)
