@@ -46,6 +46,47 @@ public class StageTests
     }
 
     [Fact]
+    public void AProgressFileOfAnotherDeviceLeavesNothingOfItsOwn()
+    {
+        using (Run run = new Run())
+        {
+            run.Host.Load("JLA_1_1");
+            AManager a = AManager.instance;
+            a.ChapterClass[1].ChapterUnlock = true;
+            a.ChapterClass[0].MissionUnlock[3] = 1;
+            a.GameSaveClass.SaveCheck = true;
+            a.GameSaveClass.PlayHeroIndex = 1;
+            a.uID_Device = "another device";
+            a.FileSave();
+            run.Restart();
+            run.Host.Load("JLA_1_1");
+            a = AManager.instance;
+            Assert.False(a.ChapterClass[1].ChapterUnlock);
+            Assert.Equal(0, a.ChapterClass[0].MissionUnlock[3]);
+            Assert.False(a.GameSaveClass.SaveCheck);
+            Assert.Equal(0, a.GameSaveClass.PlayHeroIndex);
+        }
+    }
+
+    [Fact]
+    public void ARejectedLocationFileIsResetAndTheNextStartKeepsTheProgress()
+    {
+        using (Run run = new Run())
+        {
+            run.Host.Load("JLA_1_1");
+            AManager.instance.uID_Device = "another device";
+            AManager.instance.LocationSave();
+            run.Restart();
+            run.Host.Load("JLA_1_1");
+            AManager.instance.GameSaveClass.PowerPoint = 4321;
+            AManager.instance.FileSave();
+            run.Restart();
+            run.Host.Load("JLA_1_1");
+            Assert.Equal(4321, AManager.instance.GameSaveClass.PowerPoint);
+        }
+    }
+
+    [Fact]
     public void ASavedPlaceIsWhereTheNextStartPutsTheHero()
     {
         using (Run run = new Run())

@@ -62,6 +62,11 @@ public class FileSaveScript : MonoBehaviour {
     //DBFile 저장된 데이터 처음으로 초기화
     void DBFileReset()
     {
+        // A fresh install's objects first, so nothing of a rejected file stays.
+        AManager.instance.GameSaveClass = new _GameSaveClass();
+        AManager.instance.SupportCardClass = new _SupportCardClass();
+        for (int i = 0; i < 5; ++i) AManager.instance.HeroClass[i] = new _HeroClass();
+        for (int i = 0; i < 4; ++i) AManager.instance.ChapterClass[i] = new _ChapterClass();
         AManager.instance.SoundCheck = 0;
 
         // isBeta is checked afterwards, so a beta build ends with 110000 points whatever the free
@@ -744,11 +749,10 @@ public class FileSaveScript : MonoBehaviour {
 
 
 
-            // When the hash or id check fails here, DBFileReset is called, so progress is reset
-            // and saved, not the location file.
+            // When the hash or id check fails here, the location file is reset as a changed one is.
             if (verifyMd5Hash(Data, Encoding.Default.GetString(md5test)) == false)
             {
-                DBFileReset();
+                LocationFileReset();
                 print("Location Save Data Fail");
                 return false;
             }
@@ -786,7 +790,7 @@ public class FileSaveScript : MonoBehaviour {
                 }
                 else
                 {
-                    DBFileReset();
+                    LocationFileReset();
                     print("Location Save Data Fail 22");
                     return false;
                 }
