@@ -68,6 +68,7 @@ public static class Stage
             foreach (string e in new[] { "Effect0/hp_up", "Effect0/e_red", "Effect0/e_blue", "Effect0/level_up", "Effect0/Damage_N",
                 "Effect0/e__PC_damage_screen", "Effect0/e__PC_damage_screen_alert", "Effect/e_Smoke_02" })
                 Engine.Prefabs[e] = Widgets.Child(null, e.Substring(e.IndexOf('/') + 1));
+            Engine.Prefabs["Effect0/e__PC_damage_screen_alert"].AddComponent<ParticleEmitter>();
             for (int c = 1; c <= 4; c++)
                 for (int m = 1; m <= 5; m++)
                     Engine.Prefabs["Map/" + c + "-" + m + "/Map_Prefab"] = Map();

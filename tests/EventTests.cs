@@ -71,6 +71,26 @@ public class EventTests
     }
 
     [Fact]
+    public void AStageEndingWithNoEventTurnsTheCameraToTheHeroAndNextLeavesCleanly()
+    {
+        using (Run run = new Run())
+        {
+            run.Host.Load("JLA_1_1");
+            run.Host.Frames(3);
+            AManager.instance.IndicatorMarketCode = 0;
+            // The boss dies in no area with an ending event: the stage ends at once.
+            GManagerCS.instance.setAreaMonsterDie(true);
+            run.Host.Seconds(8.5f);
+            Transform hero = GManagerCS.instance.getHeroTransform();
+            Vector3 toCamera = GameObject.Find("Main Camera").transform.position - hero.position;
+            Assert.True(Vector3.Dot(hero.forward, toCamera) > 0f);
+            run.Host.Command("tap 10_Next_Button");
+            Assert.Equal("JLA_1_2", Application.loadedLevelName);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void AnEndingEventRollsTheCreditsAndOpensTheResultScreen()
     {
         using (Run run = new Run())

@@ -110,7 +110,7 @@ public class MonsterTests
     }
 
     [Fact]
-    public void AnItemFromABrokenBoxHealsAQuarterOfTheMaximum()
+    public void AnItemFromABrokenBoxHealsAQuarterOfTheMaximumAndEndsTheLowHealthAlert()
     {
         using (Run run = Play.Stage())
         {
@@ -123,6 +123,8 @@ public class MonsterTests
             for (int i = 0; i < 120 && GameObject.Find("Item_Effect_01(Clone)") != null; i++) run.Host.Frames(1);
             Assert.Null(GameObject.Find("Item_Effect_01(Clone)"));
             Assert.Equal(max / 10f + max / 4f, Play.Hero.Health, 3);
+            Assert.False(GameObject.Find("e__PC_damage_screen_alert(Clone)").GetComponent<ParticleEmitter>().emit);
+            Assert.Empty(Engine.Exceptions);
         }
     }
 

@@ -109,6 +109,28 @@ public class MoveTests
     }
 
     [Fact]
+    public void FlashsBounceDrawsAmongEveryMonsterInReach()
+    {
+        using (Run run = Play.Stage())
+        {
+            Play.EnterArea(run);
+            Transform hero = Player.transform;
+            GameObject[] monsters = System.Array.FindAll(GManagerCS.instance.getMonsterObject(), m => m != null);
+            hero.position = (monsters[0].transform.position + monsters[1].transform.position) / 2f;
+            var bounce = typeof(PlayerMoveCS).GetMethod("setBounceAttack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            bool[] faced = new bool[2];
+            for (int draw = 0; draw < 20; draw++)
+            {
+                hero.rotation = Quaternion.identity;
+                bounce.Invoke(Player, null);
+                for (int m = 0; m < 2; m++)
+                    if (Vector3.Angle(hero.forward, monsters[m].transform.position - hero.position) < 1f) faced[m] = true;
+            }
+            Assert.True(faced[0] && faced[1]);
+        }
+    }
+
+    [Fact]
     public void TheHudFollowsHealthEnergyAndExpAndShowsTheAutosave()
     {
         using (Run run = Play.Stage())

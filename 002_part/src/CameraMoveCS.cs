@@ -41,6 +41,7 @@ public class CameraMoveCS : MonoBehaviour {
 		// The result framing runs while the play UI is up, like the zoomed HeroCenter it aims at.
 		if (isClear) {
 			Transform heroTransform = GManagerCS.instance.getHeroTransform();
+			if (heroTransform == null) return;
 			Vector3 clearLocation = CenterTransform.position + Quaternion.Euler(ClearHeightAngle, heroTransform.eulerAngles.y + 180.0f, 0.0f) * (Vector3.back * ClearDistance);
 			CameraTransform.position = Vector3.Lerp(CameraTransform.position, clearLocation, moveSpeed * Time.deltaTime);
 			CameraTransform.LookAt(CenterTransform);

@@ -2979,10 +2979,7 @@ public class PlayerMoveCS : MonoBehaviour
             BounceAttackCnt = 3;
             return;
         }
-        // Random.Range with int bounds excludes the upper bound, so the last candidate in
-        // checkTransform is never picked. When only one monster is in range, Range(0, 0) returns
-        // 0.
-        checkNum = UnityEngine.Random.Range(0, checkNum - 1);
+        checkNum = UnityEngine.Random.Range(0, checkNum);
         if (checkTransform [checkNum] != null) {
             Vector3 diff = playerTransform.InverseTransformPoint (checkTransform [checkNum].position);
             float valueY = Mathf.Atan2 (diff.x, diff.z) * 57.29578f;
