@@ -111,7 +111,8 @@ public class Host
         {
             if (c is Transform) continue;
             string state = c is AudioSource ? " playing=" + ((AudioSource)c).isPlaying
-                : c is Animation ? " playing=" + string.Join(",", Playing((Animation)c)) : "";
+                : c is Animation ? " playing=" + string.Join(",", Playing((Animation)c))
+                : c is Renderer ? " _MainTex=" + ((Renderer)c).sharedMaterial.mainTexture : "";
             output.WriteLine("  " + c.GetType().Name + state);
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {

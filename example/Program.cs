@@ -10,7 +10,7 @@ public static class Program
     {
         if (args.Length == 0)
         {
-            Console.Error.WriteLine("usage: dotnet run --project example -- <scene>   (Logo, TestScene, JLA_<c>_<m>)");
+            Console.Error.WriteLine("usage: dotnet run --project example -- <scene>   (Logo, TestScene, JLA_<c>_<m>, ScrollList)");
             Console.Error.WriteLine("       dotnet run --project example -- --bundles <folder>   (builds the asset-bundle folder)");
             return 2;
         }

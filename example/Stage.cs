@@ -35,6 +35,13 @@ public static class Stage
         location.EventObject = Points(location.transform, "EventObject", 6, new Vector3(2f, 0f, 4f));
 
         Widgets.Add<Net>(null, "Script_Net");
+        // The fire buttons Fire1..Fire7 (PressType 0..6), placed by FireControll from the camera's width.
+        for (int i = 0; i < 7; i++)
+        {
+            GameObject fire = Widgets.Child(null, "Fire" + (i + 1));
+            fire.AddComponent<GUITexture>();
+            fire.AddComponent<FireControll>().PressType = i;
+        }
         camera.AddComponent<CameraMoveCS>();
         StageMonsters.Build();
         // Last, as its Awake starts the stage and finds everything above.
@@ -72,6 +79,12 @@ public static class Stage
                 for (int m = 1; m <= 5; m++)
                     Engine.Prefabs["Map/" + c + "-" + m + "/Map_Prefab"] = Map();
             Engine.Prefabs["Map/4-345/Map_Prefab"] = Map();
+            // hp_up, which every stage puts on the hero, flips through its frames (blank placeholders).
+            GameObject hpUp = Engine.Prefabs["Effect0/hp_up"];
+            hpUp.AddComponent<MeshRenderer>();
+            EffectRotateCS flipbook = hpUp.AddComponent<EffectRotateCS>();
+            flipbook.tex = new Texture[] { new Texture2D(1, 1) { name = "hp_up_0" }, new Texture2D(1, 1) { name = "hp_up_1" }, new Texture2D(1, 1) { name = "hp_up_2" } };
+            flipbook.nextTime = 0.1f;
             Heroes.Register(manager);
             EventPrefabs.Register(manager);
         }

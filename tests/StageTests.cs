@@ -85,6 +85,20 @@ public class StageTests
     }
 
     [Fact]
+    public void Fire2PressesTheStagesFire2ButtonPlacedFromTheCameraWidth()
+    {
+        using (Run run = Play.Stage())
+        {
+            FireControll fire2 = GameObject.Find("Fire2").GetComponent<FireControll>();
+            Assert.Equal(960f - 340f, fire2.guiTexture.pixelInset.x);
+            run.Host.Command("axis Fire2 1");
+            run.Host.Frames(1);
+            Assert.True(fire2.isPress);
+            Assert.False(GameObject.Find("Fire1").GetComponent<FireControll>().isPress);
+        }
+    }
+
+    [Fact]
     public void TheMusicStartsAfterTwoSecondsOnlyWithSoundOn()
     {
         using (Run run = new Run())
