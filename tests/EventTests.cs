@@ -94,6 +94,40 @@ public class EventTests
     }
 
     [Fact]
+    public void ClearingAStageByPlayShowsItsResultsAndSavesTheNextMissionUnlocked()
+    {
+        using (Run run = Play.Stage())
+        {
+            Play.EnterArea(run);
+            int savedTime = AManager.instance.GameSaveClass.ClearTime;
+            // Both waves of Area_1, then on up into Area_2 and its boss, each felled by one blow.
+            AreaSetCS area2 = GameObject.Find("Area_2").GetComponent<AreaSetCS>();
+            run.Host.Command("axis Vertical 1");
+            for (int i = 0; i < 600 && GameObject.Find("Result") == null; i++)
+            {
+                foreach (GameObject m in GManagerCS.instance.getMonsterObject())
+                    if (m != null) m.GetComponent<MonsterMoveCS>().setHit(false, Vector3.zero, Quaternion.identity, 10000, 1, 1f, false);
+                if (GManagerCS.instance.isEventScript) run.Host.Command("tap Skip");
+                run.Host.Frames(1);
+            }
+            Assert.True(area2.isEnter);
+            ResultScript result = GameObject.Find("Result").GetComponent<ResultScript>();
+            _GameSaveClass save = AManager.instance.GameSaveClass;
+            Assert.True(save.ClearTime > savedTime);
+            Assert.Equal(save.BattlePoint.ToString(), result.Result_Text[0].Text);
+            Assert.Equal(save.ClearTime / 60 + ":" + (save.ClearTime % 60).ToString("00"), result.Result_Text[2].Text);
+            Assert.All(result.Result_Text, t => Assert.NotEqual("", t.Text));
+            Assert.Equal("Hero Card 3 open!", result.SCardOpen_Text.Text);
+            run.Restart();
+            run.Host.Load("JLA_1_1");
+            _ChapterClass chapter = AManager.instance.ChapterClass[0];
+            Assert.Equal(1, chapter.MissionUnlock[1]);
+            Assert.True(chapter.MissionResult[0, 0] > 0);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void NextAfterTheLastMissionOfAChapterLoadsTheNextChapterAndSavesIt()
     {
         using (Run run = new Run())

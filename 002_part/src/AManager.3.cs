@@ -31,13 +31,59 @@ public partial class AManager : MonoBehaviour
 	};
 
 	/// <summary>
+	/// The scores a stage's result must reach for ranks 2, 3 and 4 (rank 1 below them all), shown as
+	/// Rank_Img frames 0 to 3. Placeholder values.
+	/// </summary>
+	public int[] RankScoreData = { 1000, 2000, 3000 };
+
+	/// <summary>
 	/// Opens the result screen of a cleared stage: the "SJ_UI/Result" prefab with its ResultScript,
-	/// where the 2D camera looks in play.
+	/// where the 2D camera looks in play. Its texts show the stage's battle, combo, time and damage
+	/// points, the score (placeholder: battle + combo x 10 - damage, not below 0), and the mission's
+	/// best score and time. MissionResult keeps per mission its best score, that score's rank and
+	/// its shortest clear time; the clear unlocks the next mission (or chapter) and is saved.
 	/// </summary>
 	public void ResultPopupOpen()
 	{
 		GameObject popup = Instantiate(Resources.Load("SJ_UI/Result")) as GameObject;
 		popup.name = "Result";
+		ResultScript result = popup.GetComponent<ResultScript>();
+		_GameSaveClass save = GameSaveClass;
+		int c = save.ChapterNowIndex;
+		int m = save.MissionNowIndex;
+		// The last stretch since the last in-area save; event pauses are already taken out of it.
+		save.ClearTime += (int)(Time.time - GManagerCS.instance.GameStartTime);
+		int score = Mathf.Max(0, save.BattlePoint + save.ComboPoint * 10 - save.DamagePoint);
+		int rank = 1;
+		for(int i = 0; i < RankScoreData.Length; i++)
+			if(score >= RankScoreData[i]) rank++;
+		bool newRecord = score > ChapterClass[c].MissionResult[m, 0];
+		if(newRecord) {
+			ChapterClass[c].MissionResult[m, 0] = score;
+			ChapterClass[c].MissionResult[m, 1] = rank;
+		}
+		if(ChapterClass[c].MissionResult[m, 2] == 0 || save.ClearTime < ChapterClass[c].MissionResult[m, 2])
+			ChapterClass[c].MissionResult[m, 2] = save.ClearTime;
+		int[] texts = { save.BattlePoint, save.ComboPoint, save.ClearTime, save.DamagePoint, score,
+			ChapterClass[c].MissionResult[m, 0], ChapterClass[c].MissionResult[m, 2] };
+		for(int i = 0; i < 7; i++)
+			result.Result_Text[i].Text = (i == 2 || i == 6) ? texts[i] / 60 + ":" + (texts[i] % 60).ToString("00") : texts[i].ToString();
+		result.Rank_Img.PlayAnim(rank - 1);
+		result.NewRecord_Img.renderer.enabled = newRecord;
+		int card = setSupportCardOpen();
+		result.SCardOpen_Img.renderer.enabled = card > -1;
+		result.SCardOpen_Text.renderer.enabled = card > -1;
+		if(card > -1) {
+			result.SCardOpen_Img.PlayAnim(card * 2 + 2);
+			result.SCardOpen_Text.Text = (KoreaCheck == 0 ? "Hero Card " + (card + 1) + " open!" : "Hero 카드 " + (card + 1) + " 오픈!");
+		}
+		if(m < 4)
+			ChapterClass[c].MissionUnlock[m + 1] = 1;
+		else if(c < 3) {
+			ChapterClass[c + 1].ChapterUnlock = true;
+			ChapterClass[c + 1].MissionUnlock[0] = 1;
+		}
+		FileSave();
 	}
 
 	/// <summary>

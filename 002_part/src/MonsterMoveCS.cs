@@ -258,6 +258,8 @@ public class MonsterMoveCS : MonoBehaviour {
 		MonsterHP -= damage;
 		if(MonsterHP < 0)
 			MonsterHP = 0;
+		// The health a hit takes off is the hero's battle score.
+		AManager.instance.GameSaveClass.BattlePoint += MonsterPreHP - MonsterHP;
 		return MonsterHP <= 0;
 	}
 
