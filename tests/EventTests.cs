@@ -113,31 +113,48 @@ public class EventTests
         }
     }
 
+    /// <summary>Plays on through both waves of Area_1, then up into Area_2 and its boss, each felled by one blow.</summary>
+    static ResultScript ClearByPlay(Run run)
+    {
+        run.Host.Command("axis Vertical 1");
+        for (int i = 0; i < 600 && GameObject.Find("Result") == null; i++)
+        {
+            foreach (GameObject m in GManagerCS.instance.getMonsterObject())
+                if (m != null) m.GetComponent<MonsterMoveCS>().setHit(false, Vector3.zero, Quaternion.identity, 10000, 1, 1f, false);
+            if (GManagerCS.instance.isEventScript) run.Host.Command("tap Skip");
+            run.Host.Frames(1);
+        }
+        Assert.NotNull(GameObject.Find("Result"));
+        return GameObject.Find("Result").GetComponent<ResultScript>();
+    }
+
     [Fact]
-    public void ClearingAStageByPlayShowsItsResultsAndSavesTheNextMissionUnlocked()
+    public void ClearingAStageByPlayShowsItsResultsAndNextSavesTheNextMissionUnlocked()
     {
         using (Run run = Play.Stage())
         {
             Play.EnterArea(run);
-            int savedTime = AManager.instance.GameSaveClass.ClearTime;
-            // Both waves of Area_1, then on up into Area_2 and its boss, each felled by one blow.
-            AreaSetCS area2 = GameObject.Find("Area_2").GetComponent<AreaSetCS>();
-            run.Host.Command("axis Vertical 1");
-            for (int i = 0; i < 600 && GameObject.Find("Result") == null; i++)
-            {
-                foreach (GameObject m in GManagerCS.instance.getMonsterObject())
-                    if (m != null) m.GetComponent<MonsterMoveCS>().setHit(false, Vector3.zero, Quaternion.identity, 10000, 1, 1f, false);
-                if (GManagerCS.instance.isEventScript) run.Host.Command("tap Skip");
-                run.Host.Frames(1);
-            }
-            Assert.True(area2.isEnter);
-            ResultScript result = GameObject.Find("Result").GetComponent<ResultScript>();
             _GameSaveClass save = AManager.instance.GameSaveClass;
+            int savedTime = save.ClearTime, savedBattle = save.BattlePoint;
+            AreaSetCS area2 = GameObject.Find("Area_2").GetComponent<AreaSetCS>();
+            ResultScript result = ClearByPlay(run);
+            Assert.True(area2.isEnter);
             Assert.True(save.ClearTime > savedTime);
+            Assert.True(save.BattlePoint > savedBattle);
             Assert.Equal(save.BattlePoint.ToString(), result.Result_Text[0].Text);
             Assert.Equal(save.ClearTime / 60 + ":" + (save.ClearTime % 60).ToString("00"), result.Result_Text[2].Text);
             Assert.All(result.Result_Text, t => Assert.NotEqual("", t.Text));
             Assert.Equal("Hero Card 3 open!", result.SCardOpen_Text.Text);
+            // Quitting on the result screen resumes at the in-area save, with its points only.
+            run.Restart();
+            run.Host.Load("JLA_1_1");
+            save = AManager.instance.GameSaveClass;
+            Assert.Equal(savedBattle, save.BattlePoint);
+            Assert.Equal(savedTime, save.ClearTime);
+            Assert.Equal(0, AManager.instance.ChapterClass[0].MissionUnlock[1]);
+            run.Host.Frames(5);
+            ClearByPlay(run);
+            run.Host.Command("tap 10_Next_Button");
             run.Restart();
             run.Host.Load("JLA_1_1");
             _ChapterClass chapter = AManager.instance.ChapterClass[0];

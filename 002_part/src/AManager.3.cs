@@ -41,7 +41,8 @@ public partial class AManager : MonoBehaviour
 	/// where the 2D camera looks in play. Its texts show the stage's battle, combo, time and damage
 	/// points, the score (placeholder: battle + combo x 10 - damage, not below 0), and the mission's
 	/// best score and time. MissionResult keeps per mission its best score, that score's rank and
-	/// its shortest clear time; the clear unlocks the next mission (or chapter) and is saved.
+	/// its shortest clear time; the clear unlocks the next mission (or chapter). Nothing is saved
+	/// here: the Next and Mission buttons save it once the stage's points are cleared.
 	/// </summary>
 	public void ResultPopupOpen()
 	{
@@ -83,7 +84,6 @@ public partial class AManager : MonoBehaviour
 			ChapterClass[c + 1].ChapterUnlock = true;
 			ChapterClass[c + 1].MissionUnlock[0] = 1;
 		}
-		FileSave();
 	}
 
 	/// <summary>
