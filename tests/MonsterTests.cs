@@ -146,4 +146,52 @@ public class MonsterTests
             Assert.NotEqual(10, monster.monsterState);
         }
     }
+
+    [Fact]
+    public void AnEffectHitsEachOfSevenMonstersOncePerWindowInBothOfTwoOverlappingWindows()
+    {
+        using (Run run = Play.Stage())
+        {
+            Play.EnterArea(run);
+            // The wave's first monster and six copies with IDs of their own, on one spot.
+            MonsterMoveCS first = Monsters()[0];
+            MonsterMoveCS[] seven = new MonsterMoveCS[7];
+            seven[0] = first;
+            for (int n = 1; n < 7; n++)
+            {
+                seven[n] = ((GameObject)UnityEngine.Object.Instantiate(first.gameObject, first.transform.position, first.transform.rotation)).GetComponent<MonsterMoveCS>();
+                seven[n].initMonsterID(100 + n);
+                seven[n].initAnimation(first.name, 0);
+            }
+            Transform hero = GManagerCS.instance.getHeroTransform();
+            float[] start = { 0f, 0.1f }, end = { 0.3f, 0.4f }, length = { 0f, 0f };
+            int[] type = { 1, 1 };
+            for (int sub = 0; sub < 2; sub++)
+            {
+                Array.ForEach(seven, m => m.initMonsterStat(1, 0));
+                GameObject effect = new GameObject("Effect");
+                effect.transform.position = first.transform.position;
+                BoxCollider box = effect.AddComponent<BoxCollider>();
+                box.size = new Vector3(10f, 10f, 10f);
+                box.isTrigger = true;
+                if (sub == 0)
+                {
+                    EffectMoveCS move = effect.AddComponent<EffectMoveCS>();
+                    move.setObject(0, true, hero, null, 1f);
+                    move.setHitData(start, end, length, type, 1, false);
+                }
+                else
+                {
+                    EffectSubMoveCS move = effect.AddComponent<EffectSubMoveCS>();
+                    move.setSubObject(0, true, hero);
+                    move.setSubHitData(start, end, length, type, 1, false);
+                }
+                run.Host.Seconds(0.6f);
+                UnityEngine.Object.Destroy(effect);
+                run.Host.Frames(1);
+                Assert.All(seven, m => Assert.Equal(m.getMonsterMaxHP() - 2, m.getMonsterHP()));
+            }
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
 }

@@ -105,16 +105,15 @@ public class EffectMoveCS : MonoBehaviour {
 		HitDamage = temdamage;
 		isCritical = cri;
 		
-		// Each window remembers up to five monster IDs; a sixth distinct monster in one window
-		// finds no free slot and is hit again on every later contact.
-		EF_HitMonsterID = new int[CrashStartTime.Length, 5];
+		// Each window remembers up to ten monster IDs, as many as the two area slots hold.
+		EF_HitMonsterID = new int[CrashStartTime.Length, 10];
 		EF_HitPlayerID = new int[CrashStartTime.Length];
 		EF_HitItemBoxID = new int[CrashStartTime.Length];
 		
 		for (int i = 0; i < CrashStartTime.Length; i++) {
 			EF_HitPlayerID[i] = 0;
 			EF_HitItemBoxID[i] = 0;
-			for (int j = 0; j < 5; j++) {
+			for (int j = 0; j < 10; j++) {
 				EF_HitMonsterID[i, j] = 0;
 			}
 		}
@@ -292,15 +291,19 @@ public class EffectMoveCS : MonoBehaviour {
 						}
 						
 						int temMonsterID = MMS.getMonsterID();
-						for (int k = 0; k < 5; k++) {
+						bool isHitBefore = false;
+						for (int k = 0; k < 10; k++) {
 							// Zero marks an empty slot, so a monster whose ID is 0 always matches
 							// an empty slot and is never hit.
 							if (EF_HitMonsterID[i, k] == temMonsterID) {
-								return;	
+								isHitBefore = true;	
 							}
 						}
+						if (isHitBefore) {
+							continue;
+						}
 						
-						for (int k = 0; k < 5; k++) {
+						for (int k = 0; k < 10; k++) {
 							if (EF_HitMonsterID[i, k] == 0) {
 								EF_HitMonsterID[i, k] = temMonsterID;
 								break;	
@@ -396,7 +399,7 @@ public class EffectMoveCS : MonoBehaviour {
 							return;
 						}
 						if (EF_HitPlayerID[i] != 0) {
-							return;	
+							continue;	
 						}
 						EF_HitPlayerID[i] = 1;
 						

@@ -40,7 +40,7 @@ public class EffectSubMoveCS : MonoBehaviour {
 		HitDamage = temdamage;
 		isCritical = cri;
 		
-		EF_HitMonsterID = new int[CrashStartTime.Length, 5];		
+		EF_HitMonsterID = new int[CrashStartTime.Length, 10];		
 		EF_HitPlayerID= new int[CrashStartTime.Length];
 		EF_HitItemBoxID= new int[CrashStartTime.Length];
 		
@@ -48,7 +48,7 @@ public class EffectSubMoveCS : MonoBehaviour {
 			EF_HitPlayerID[i] = 0;	
 			EF_HitItemBoxID[i] = 0;
 			
-			for (int j = 0; j < 5; j++) {
+			for (int j = 0; j < 10; j++) {
 				EF_HitMonsterID[i, j] = 0;	
 			}
 		}
@@ -83,13 +83,17 @@ public class EffectSubMoveCS : MonoBehaviour {
 						MonsterMoveCS MMS = other.gameObject.transform.parent.GetComponent<MonsterMoveCS>();
 						
 						int temMonsterID = MMS.getMonsterID();
-						for (int k = 0; k < 5; k++) {
+						bool isHitBefore = false;
+						for (int k = 0; k < 10; k++) {
 							if (EF_HitMonsterID[i, k] == temMonsterID) {
-								return;	
+								isHitBefore = true;	
 							}
 						}
+						if (isHitBefore) {
+							continue;
+						}
 						
-						for (int k = 0; k < 5; k++) {
+						for (int k = 0; k < 10; k++) {
 							if (EF_HitMonsterID[i, k] == 0) {
 								EF_HitMonsterID[i, k] = temMonsterID;
 								break;	
@@ -135,7 +139,7 @@ public class EffectSubMoveCS : MonoBehaviour {
 						// The player is marked hit before the component check, so a player without
 						// the script is skipped for the rest of this window.
 						if (EF_HitPlayerID[i] != 0) {
-							return;	
+							continue;	
 						}
 						EF_HitPlayerID[i] = 1;
 						
