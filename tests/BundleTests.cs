@@ -60,4 +60,40 @@ public class BundleTests
             Assert.Contains("2 = www 소리없는 사운드 출력", run.Output.ToString());
         });
     }
+
+    [Fact]
+    public void MusicAnsweredWithABodyThatIsNoBundleEndsItsLoading()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            File.WriteAllText(Path.Combine(folder, "Sound", "BGM", "2.unity3d"), "Internal Server Error");
+            run.Host.Load("JLA_1_1");
+            run.Host.Seconds(3f);
+            Assert.False(SoundBGM.instance.IsPlaying());
+            Assert.Empty(Engine.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void AnEffectAskedForAgainAfterAnotherThatFailedIsLoadedAgainAndPlays()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            run.Host.Load("JLA_1_1");
+            run.Host.Frames(2);
+            Action<int>[] play = { SoundEFF1.instance.Play, SoundEFF2.instance.Play, SoundEFF3.instance.Play };
+            Func<bool>[] playing = { SoundEFF1.instance.IsPlaying, SoundEFF2.instance.IsPlaying, SoundEFF3.instance.IsPlaying };
+            for (int i = 0; i < 3; i++)
+            {
+                play[i](1);
+                run.Host.Frames(20);
+                play[i](9);
+                run.Host.Frames(2);
+                play[i](1);
+                run.Host.Frames(2);
+                Assert.True(playing[i](), "channel " + (i + 1));
+            }
+            Assert.Empty(Engine.Exceptions);
+        });
+    }
 }

@@ -135,8 +135,8 @@ public class SoundBGM : MonoBehaviour
 		WWW readmusic = new WWW(AManager.instance.getAssetBundleURL() + "/Sound/BGM/" + SoundNumber + ".unity3d");
 		yield return readmusic;
 
-		// An empty download leaves the old clip state and nowSoundNum untouched.
-		if (readmusic.size > 0)
+		// An empty or non-bundle download leaves the old clip state and nowSoundNum untouched.
+		if (readmusic.size > 0 && readmusic.assetBundle != null)
 		{
 			// Asset Bundle 생성
 			AssetBundle bundle = readmusic.assetBundle;
@@ -161,6 +161,7 @@ public class SoundBGM : MonoBehaviour
 		else
 		{
 			Debug.Log(SoundNumber.ToString() + " = www 소리없는 사운드 출력 ");
+			readmusic.Dispose();
 		}
 		isWWWLoading = false;
 		yield break;
@@ -188,7 +189,7 @@ public class SoundBGM : MonoBehaviour
 		if (AManager.instance.isAssetBundles) {
 				// While a bundle download is in flight, report playing so callers do not start the
 				// same track again.
-				if (!SoundSource.isPlaying && isWWWLoading){
+				if (SoundSource != null && !SoundSource.isPlaying && isWWWLoading){
 					return true;
 				}
 		 }

@@ -38,7 +38,7 @@ public class SoundEFF2 : MonoBehaviour
             if (SoundSource.clip != null)
             {
                 // Resource clips are unloaded before the next load; bundle clips are only
-                // dereferenced.
+                // dereferenced, and the cached number is dropped with them.
                 if (AManager.instance.isAssetBundles == false)
                 {
                     Resources.UnloadAsset(SoundSource.clip);
@@ -46,6 +46,7 @@ public class SoundEFF2 : MonoBehaviour
                 else
                 {
                     SoundSource.clip = null;
+                    nowSndNum = -1;
                 }
             }
             AudioClip sound_1;
@@ -97,6 +98,7 @@ public class SoundEFF2 : MonoBehaviour
                 else
                 {
                     SoundSource.clip = null;
+                    nowSndNum = -1;
                 }
             }
             AudioClip sound_1;
@@ -132,8 +134,8 @@ public class SoundEFF2 : MonoBehaviour
         WWW readmusic = new WWW(AManager.instance.getAssetBundleURL() + "/Sound/Effect_2/" + SoundNumber + ".unity3d");
         yield return readmusic;
 
-        // An empty download is only logged.
-        if (readmusic.size > 0)
+        // An empty or non-bundle download is only logged.
+        if (readmusic.size > 0 && readmusic.assetBundle != null)
         {
             AssetBundle bundle = readmusic.assetBundle;
             AudioClip temClip = bundle.Load(string.Empty + SoundNumber, typeof(AudioClip)) as AudioClip;
@@ -155,6 +157,7 @@ public class SoundEFF2 : MonoBehaviour
         else
         {
             Debug.Log(SoundNumber + " = www 소리없는 사운드 출력 ");
+            readmusic.Dispose();
         }
     }
 
