@@ -49,6 +49,26 @@ public class BundleTests
     }
 
     [Fact]
+    public void AFailedCostumeDownloadLeavesTheHeroPlayableInItsCostumeFromResources()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            // The hero's costume bundles are gone: it wears its costume from Resources, as without bundles.
+            Directory.Delete(Path.Combine(folder, "Hero"), true);
+            run.Host.Load("JLA_1_1");
+            run.Host.Frames(5);
+            Transform hero = GManagerCS.instance.getHeroTransform();
+            Vector3 start = hero.position;
+            run.Host.Command("axis Vertical 1");
+            run.Host.Seconds(1f);
+            Assert.True(GManagerCS.instance.isSetHeroCostume);
+            Assert.True(Vector3.Distance(start, hero.position) > 0.5f);
+            // The menu's costume previews fail on the same missing bundles; the hero's own load throws nothing.
+            Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("PlayerMoveCS"));
+        });
+    }
+
+    [Fact]
     public void AMissingMusicBundleLeavesTheMusicAsItWas()
     {
         WithBundles((run, folder, log) =>

@@ -1908,6 +1908,10 @@ public class PlayerMoveCS : MonoBehaviour
         WWW readImage = new WWW(HeroName);
         yield return readImage;
         AssetBundle bundle = readImage.assetBundle;
+        if (bundle == null) {
+            setCostume (heroNum, costumeNum);
+            yield break;
+        }
         temobj = bundle.Load(string.Empty + costumeNum);
         if (readImage != null) {readImage.assetBundle.Unload (false); readImage.Dispose (); readImage = null;}
         AniObject = (Instantiate (temobj, Vector3.zero, Quaternion.identity) as GameObject);
@@ -3225,6 +3229,8 @@ public class PlayerMoveCS : MonoBehaviour
         AttackStartTime += chikTime;
         AttackWaitTime += chikTime;
         AthenaStartTime += chikTime;
+        ColorStartTime += chikTime;
+        DownWaitTime += chikTime;
         FlyDownStartTime += chikTime;
         FlowerStartTime += chikTime;
         GrabStartTime += chikTime;
