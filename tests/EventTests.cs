@@ -24,6 +24,9 @@ public class EventTests
             Assert.NotNull(GameObject.Find("EventSmoke(Clone)"));
             run.Host.Seconds(3f);
             Assert.Equal("Joker", Talk().NameText.Text);
+            // A speaker with no face of its own (index 0 or 1) shows the default face 0.
+            Talk().setTalk(true, false, 0, "...");
+            Assert.Equal(0, Talk().TalkFace.curAnimIndex);
             run.Host.Command("tap Next");
             Assert.Equal("Superman", Talk().NameText.Text);
             Assert.Equal("Then I will end the show myself.", Talk().TalkText.Text);
@@ -41,8 +44,9 @@ public class EventTests
     }
 
     [Fact]
-    public void SkipJumpsToTheEndOfTheEvent()
+    public void SkipJumpsToTheEndOfTheEventFromEitherTalk()
     {
+        for (int next = 0; next < 2; next++)
         using (Run run = new Run())
         {
             run.Host.Load("JLA_1_1");
@@ -51,6 +55,8 @@ public class EventTests
             GManagerCS.instance.setEvent("s1", false);
             run.Host.Seconds(1.2f);
             Assert.StartsWith("내 작은 놀이터", Talk().TalkText.Text);
+            // From the second talk, one line nearer the end.
+            if (next == 1) run.Host.Command("tap Next");
             run.Host.Command("tap Skip");
             Assert.False(GManagerCS.instance.isEventScript);
             Assert.Equal(GameObject.Find("EventEnd1").transform.position, GManagerCS.instance.getHeroTransform().position);

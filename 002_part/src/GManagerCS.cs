@@ -939,6 +939,7 @@ public class GManagerCS : MonoBehaviour
 				else 
 				{
 					nowEventNum++;
+					continue;
 				}
 			}
 			else 

@@ -201,7 +201,7 @@ public class TalkManagerCS : MonoBehaviour
 
         // Indexes 2 to 13 play face animations 0 to 11. Index 17 plays 14 or 12 depending on
         // temnoise, 18 plays 13, and any other index plays 0.
-        if (objIndex < 14)
+        if (objIndex >= 2 && objIndex < 14)
         {
             TalkFace.PlayAnim(objIndex - 2);
         }
