@@ -31,6 +31,8 @@ public class LogoScript : MonoBehaviour {
 
     void OnGUI()
     {
+        // OnGUI runs for several events a frame; the animation steps once, on the repaint.
+        if (Event.current.type != EventType.Repaint) return;
         if (Screen.width > Screen.height)
         {
             // This is an exact integer ratio test, so any landscape screen that is not exactly 3:2

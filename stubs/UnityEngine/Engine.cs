@@ -63,7 +63,11 @@ namespace UnityEngine
             ResumeCoroutines();
             foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Call(b, "LateUpdate", null);
             GUI.BeginFrame();
-            foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Call(b, "OnGUI", null);
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current.type = type;
+                foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Call(b, "OnGUI", null);
+            }
             for (int i = 0; i < destroyQueue.Count; i++)
                 if (destroyQueue[i].Value <= Time.time) { DestroyNow(destroyQueue[i].Key); destroyQueue.RemoveAt(i--); }
             Input.EndFrame();

@@ -107,11 +107,19 @@ namespace UnityEngine
         internal static void Reset() { BeginFrame(); }
         public static void DrawTexture(Rect position, Texture image)
         {
+            if (Event.current.type != EventType.Repaint) return;
             string line = string.Format(CultureInfo.InvariantCulture, "[draw] {0} {1} a={2:F2} rot={3:F1}",
                 image != null ? image.name : "null", position, color.a, pivotAngle);
             Draws.Add(line);
             if (TraceDraws) Engine.Out.WriteLine(line);
         }
+    }
+    public enum EventType { Layout, Repaint }
+    /// <summary>The GUI event OnGUI is called for: each frame a Layout, then a Repaint that draws.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type = EventType.Repaint;
     }
     public static class GUIUtility
     {
