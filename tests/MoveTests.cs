@@ -189,4 +189,31 @@ public class MoveTests
             Assert.Empty(Engine.Exceptions);
         }
     }
+
+    [Fact]
+    public void OnAPhoneAnotherFingerLiftingLeavesTheJoystickHeld()
+    {
+        using (Run run = Play.Stage())
+        {
+            Application.platform = RuntimePlatform.Android;
+            try
+            {
+                // A finger on the right of the screen, the stick dragged up past its base with a
+                // second one, then the first lifts.
+                run.Host.Command("touch began 800 300 0");
+                run.Host.Frames(1);
+                run.Host.Command("touch began 100 100 1");
+                run.Host.Frames(1);
+                run.Host.Command("touch moved 100 300 1");
+                run.Host.Frames(1);
+                run.Host.Command("touch ended 800 300 0");
+                run.Host.Frames(2);
+                Vector3 from = Player.transform.position;
+                run.Host.Seconds(0.5f);
+                Assert.True(GManagerCS.instance.getUIManager().JoystickPosition.y > 0.5f);
+                Assert.True(Vector3.Distance(from, Player.transform.position) > 0.5f);
+            }
+            finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        }
+    }
 }

@@ -275,11 +275,10 @@ public class UIManagerCS : MonoBehaviour {
 					BorderPos = UI_Camera.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
 					TouchPos = new Vector2(BorderPos.x, BorderPos.y);
 					guiTouchPos = TouchPos - guiTouchOffset;
-					// Any touch that ends or is cancelled resets the joystick and skips the rest
-					// of Update this frame, including the gauge refresh, even when that touch is
-					// not the joystick finger.
+					// A touch that ends or is cancelled lets go of the joystick if it is the joystick
+					// finger, and skips the rest of Update this frame, including the gauge refresh.
 					if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
-							Reset();
+							LatchedFinger(touch.fingerId);
 							return;
 					}
 

@@ -147,7 +147,8 @@ namespace UnityEngine
         {
             get { return Environment.GetEnvironmentVariable("GAME_SAVE_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "SaveData"); }
         }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>A desktop player; a test may set a phone's, whose paths read touches.</summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage
         {
             get { return CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "ko" ? SystemLanguage.Korean : SystemLanguage.English; }
