@@ -71,8 +71,8 @@ public class EventObjectCS : MonoBehaviour {
 			// surface.
 			PlaneTransform.position = new Vector3(hits[temIndex].point.x,hits[temIndex].point.y+0.005f,hits[temIndex].point.z);
 			// The shadow shrinks as the floor gets farther away: at distance 0.5 the scale is 11,
-			// and at 3.25 it reaches 0.
-			float temScale = 13 - (distance) * 4;
+			// and at 3.25 it reaches 0, where it stays.
+			float temScale = Mathf.Max(0, 13 - (distance) * 4);
 			PlaneTransform.localScale = new Vector3(temScale,temScale,0.1f);
 			PlaneTransform.rotation = Quaternion.Euler(90,0,0);
 		}

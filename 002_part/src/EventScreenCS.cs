@@ -19,18 +19,20 @@ public class EventScreenCS : MonoBehaviour {
 		////화면효과 Update////
 		if(screenType == 0) {
 			if(nowAlpha>0) {
-				renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,nowAlpha);
 				nowAlpha -= 0.02f;
+				renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,nowAlpha);
 			}
 		}else if(screenType == 1) {
 			if(nowAlpha<1) {
-				renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,nowAlpha);
 				nowAlpha += 0.02f;
+				renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,nowAlpha);
 			}
 		}else{
 			// Types 2 and up hold a fixed alpha: 0 for type 2, 1 for the rest.
 			renderer.material.color = new Color(renderer.material.color.r,renderer.material.color.g,renderer.material.color.b,nowAlpha);
 		}
+		// The credits move by the time since the last step, so frames skipped above are not lost.
+		float temStepTime = Time.time - nowTimer;
 		nowTimer = Time.time;
 		////StepRoll////
 		initStepRoll();
@@ -39,7 +41,7 @@ public class EventScreenCS : MonoBehaviour {
 			// reset.
 			if(Time.time - RollstartTime < 100) {
 				stepRoll.ClippingRect = new Rect3D(stepRoll_Text_Clip);
-				stepRoll.transform.Translate( 0, Time.deltaTime * 20, 0 );
+				stepRoll.transform.Translate( 0, temStepTime * 20, 0 );
 			}else{ 
 				stepRoll.enabled = false;
 				GManagerCS.instance.resetEvent(Vector3.zero,Quaternion.identity,0);
@@ -64,6 +66,7 @@ public class EventScreenCS : MonoBehaviour {
 		// The text starts below the clip window and scrolls up into view.
 		stepRoll.transform.localPosition = new Vector3(0,-90,-1);
 		RollstartTime = Time.time;
+		nowTimer = Time.time;
 	}
 	////StepRoll 초기화////
 	void initStepRoll () {
