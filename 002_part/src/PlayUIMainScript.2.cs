@@ -291,7 +291,7 @@ public partial class PlayUIMainScript : MonoBehaviour {
 		{"Critical Damage increases by ","%.",string.Empty},
 		{"Defense increases by ",", Max Health increases by ","%."},
 		{"Health Recovery and Energy Recovery increase by ","% and Health and Energy regenerate during fighting by ","% of Health and Energy."},
-		{"Blessing of Athena additionally increase Attack by ","% for "," seconds."},
+		{"Blessing of Athena additionally increase Attack for "," seconds by ","%."},
 		{"The speed of movement increases by ","%, Cool down time decreases by ","%."},
 		{"Critical Hit increases ","% and Critical Damage increases ","%."},
 		{"Power, Focus, and Will increase by ",".",string.Empty},

@@ -205,6 +205,7 @@ public partial class PlayUIMainScript : MonoBehaviour
 			  else 
 			  {
 				CostumeTouchStartPos = 0;
+				CostumeHeroTouchFingerId = -1;
 				  
 				if (CostumeTouchDir != 0)
 				{
@@ -438,6 +439,7 @@ public partial class PlayUIMainScript : MonoBehaviour
 			  else 
 			  {
 				SupprotTouchStartPos = 0;
+				SupprotTouchFingerId = -1;
 				  
 				if (SupprotTouchDir != 0)
 				{
