@@ -63,8 +63,27 @@ public class BundleTests
             run.Host.Seconds(1f);
             Assert.True(GManagerCS.instance.isSetHeroCostume);
             Assert.True(Vector3.Distance(start, hero.position) > 0.5f);
-            // The menu's costume previews fail on the same missing bundles; the hero's own load throws nothing.
-            Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("PlayerMoveCS"));
+            // The menu's costume previews, missing the same bundles, come from Resources too.
+            Assert.Empty(Engine.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void WithoutTheMapAndEventHeroBundlesTheMapAndTheEventLoadFromResources()
+    {
+        WithBundles((run, folder, log) =>
+        {
+            Directory.Delete(Path.Combine(folder, "EventObject"), true);
+            File.Delete(Path.Combine(folder, "Map", "1-1_Map_Prefab.unity3d"));
+            run.Host.Load("JLA_1_1");
+            run.Host.Frames(5);
+            Assert.NotNull(GameObject.Find("Map_Prefab"));
+            GManagerCS.instance.setEvent("s1", false);
+            run.Host.Seconds(1.2f);
+            Assert.NotNull(GManagerCS.instance.EventChar[2]);
+            for (int i = 0; i < 10 && GManagerCS.instance.isEventScript; i++) run.Host.Command("tap Next");
+            Assert.False(GManagerCS.instance.isEventScript);
+            Assert.Empty(Engine.Exceptions);
         });
     }
 

@@ -541,7 +541,11 @@ public class GManagerCS : MonoBehaviour
 			WWW readMap = new WWW(tem);
 			yield return readMap;
 			AssetBundle bundle = readMap.assetBundle;
-			if(nowScene < 17)
+			if(bundle == null)
+			{
+				temres = Resources.Load(nowScene < 17 ? "Map/" + (nowScene/5 + 1) + "-" + (nowScene%5 + 1) + "/Map_Prefab" : "Map/4-345/Map_Prefab");
+			}
+			else if(nowScene < 17)
 			{
 				temres = bundle.Load((nowScene/5 + 1) + "-" + (nowScene%5 + 1) + "_Map_Prefab");
 			}
@@ -551,7 +555,7 @@ public class GManagerCS : MonoBehaviour
 			}
 			if(readMap != null)
 			{
-				readMap.assetBundle.Unload(false);
+				if(bundle != null) readMap.assetBundle.Unload(false);
 				readMap.Dispose();
 				readMap = null;
 			}
@@ -1705,11 +1709,18 @@ public class GManagerCS : MonoBehaviour
 		yield return download;
 		AssetBundle bundle = download.assetBundle;
 		// The asset inside each hero bundle is named by the costume number alone.
-		temobj = bundle.Load(string.Empty+heroCostume);
+		if(bundle == null)
+		{
+			temobj = Resources.Load(temData0[heroIndex] + heroCostume);
+		}
+		else
+		{
+			temobj = bundle.Load(string.Empty+heroCostume);
+		}
 		
 		if(download != null)
 		{
-			download.assetBundle.Unload(false);
+			if(bundle != null) download.assetBundle.Unload(false);
 			download.Dispose();
 			download = null;
 		}

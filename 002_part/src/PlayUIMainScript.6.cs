@@ -448,7 +448,10 @@ public partial class PlayUIMainScript : MonoBehaviour {
         WWW download = new WWW(HeroName);
         yield return download;
         AssetBundle bundle = download.assetBundle;
-        if (index == 4) {
+        if (bundle == null) {
+            temobj = Resources.Load(AManager.instance.HeroDir[index] + (index == 4 ? "e_" : "") + costumeindex);
+        }
+        else if (index == 4) {
             temobj = bundle.Load("e_" + costumeindex);
         }
         else {
@@ -457,7 +460,7 @@ public partial class PlayUIMainScript : MonoBehaviour {
         // The bundle is unloaded with false after Load, so the loaded prefab stays usable for
         // Instantiate below.
         if (download != null) {
-            download.assetBundle.Unload(false);
+            if (bundle != null) download.assetBundle.Unload(false);
             download.Dispose();
             download = null;
         }
