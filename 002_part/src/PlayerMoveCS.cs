@@ -1909,6 +1909,7 @@ public class PlayerMoveCS : MonoBehaviour
         yield return readImage;
         AssetBundle bundle = readImage.assetBundle;
         if (bundle == null) {
+            readImage.Dispose ();
             setCostume (heroNum, costumeNum);
             yield break;
         }
