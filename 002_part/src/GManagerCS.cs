@@ -543,9 +543,12 @@ public class GManagerCS : MonoBehaviour
 			AssetBundle bundle = readMap.assetBundle;
 			if(bundle == null)
 			{
-				temres = Resources.Load(nowScene < 17 ? "Map/" + (nowScene/5 + 1) + "-" + (nowScene%5 + 1) + "/Map_Prefab" : "Map/4-345/Map_Prefab");
+				// A failed download: the map from Resources, as without bundles.
+				readMap.Dispose();
+				setMap();
+				yield break;
 			}
-			else if(nowScene < 17)
+			if(nowScene < 17)
 			{
 				temres = bundle.Load((nowScene/5 + 1) + "-" + (nowScene%5 + 1) + "_Map_Prefab");
 			}
@@ -555,7 +558,7 @@ public class GManagerCS : MonoBehaviour
 			}
 			if(readMap != null)
 			{
-				if(bundle != null) readMap.assetBundle.Unload(false);
+				readMap.assetBundle.Unload(false);
 				readMap.Dispose();
 				readMap = null;
 			}
