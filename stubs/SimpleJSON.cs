@@ -1,4 +1,4 @@
-// Stand-in for the SimpleJSON library: PlayUIMainScript.3.cs names the namespace; nothing in it is called.
+// Stand-in for the SimpleJSON library: PlayUIMainScript.Start.cs names the namespace; nothing in it is called.
 namespace SimpleJSON
 {
 }
