@@ -225,9 +225,8 @@ public class PlayerMoveCS : MonoBehaviour
         // Ends the 0.3 s white hit flash by restoring the color saved in initAnimation.
         if (isColor && Time.time - ColorStartTime > 0.3000f) {
             SkinnedMeshRenderer[] onChildren = AniObject.GetComponentsInChildren<SkinnedMeshRenderer> ();
-            SkinnedMeshRenderer[] array = onChildren;
-            for (int k = 0; k < array.Length; k++) {
-                    SkinnedMeshRenderer item = array [k];
+            for (int k = 0; k < onChildren.Length; k++) {
+                    SkinnedMeshRenderer item = onChildren [k];
                     item.renderer.material.SetColor ("_Color", playerColor);
             }
             isColor = false;
@@ -880,8 +879,7 @@ public class PlayerMoveCS : MonoBehaviour
         for (int i = 0; i < 6; i++) {
             if (uiManage.isSkill [i]) {
                     uiManage.isSkill [i] = false;
-                    bool setSkillRe = setSkill (i);
-                    return setSkillRe;
+                    return setSkill (i);
             }
         }
         if (uiManage.isFire) {
@@ -913,8 +911,7 @@ public class PlayerMoveCS : MonoBehaviour
                     // During a skill, new input takes effect only after the motion's cancel time.
                     // A press before that is dropped.
                     if (getMotionCancel ()) {
-                        bool setSkillRe = setSkill (i);
-                        return setSkillRe;
+                        return setSkill (i);
                     }
             }
         }
@@ -1842,9 +1839,8 @@ public class PlayerMoveCS : MonoBehaviour
     {
         if (isAttacked == true) {
             SkinnedMeshRenderer[] onChildren = AniObject.GetComponentsInChildren<SkinnedMeshRenderer> ();
-            SkinnedMeshRenderer[] array = onChildren;
-            for (int i = 0; i < array.Length; i++) {
-                    SkinnedMeshRenderer item = array [i];
+            for (int i = 0; i < onChildren.Length; i++) {
+                    SkinnedMeshRenderer item = onChildren [i];
                     item.renderer.material.SetColor ("_Color", new Color(1f, 1f, 1f));
             }
             this.isColor = true;
