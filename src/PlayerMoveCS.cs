@@ -677,9 +677,9 @@ public class PlayerMoveCS : MonoBehaviour
             resetHPAlert ();
             if (GameObject.Find ("DiePopup") == null) {
                 (Instantiate (Resources.Load ("SJ_UI/DiePopup")) as GameObject).name = "DiePopup";
-                GameObject DiePopup2 = GameObject.Find ("DiePopup");
-                DiePopup2.transform.parent = GameObject.Find ("PlayUI_Files").transform;
-                DiePopup2.transform.localPosition = Vector3.zero;
+                GameObject DiePopup = GameObject.Find ("DiePopup");
+                DiePopup.transform.parent = GameObject.Find ("PlayUI_Files").transform;
+                DiePopup.transform.localPosition = Vector3.zero;
             }
         }
         int j = 0;
@@ -696,7 +696,7 @@ public class PlayerMoveCS : MonoBehaviour
                 PlaneTransform.rotation = Quaternion.Euler (90f, 0f, 0f);
                 // Grounded states are snapped down onto the detected surface each frame. Flight
                 // states keep their height.
-                bool isFloating = true;
+                bool isGroundState = true;
                 switch (PlayerState) {
                 case 34:
                 case 36:
@@ -705,12 +705,12 @@ public class PlayerMoveCS : MonoBehaviour
                 case 39:
                 case 40:
                 case 41:
-                    isFloating = false;
+                    isGroundState = false;
                     break;
                 default:
                     break;
                 }
-                if (isFloating) {
+                if (isGroundState) {
                     if (controller.enabled) {
                         float yy = playerTransform.position.y - PlaneTransform.position.y;
                         Vector3 downMove = new Vector3 (0f, -yy, 0f);
@@ -1382,8 +1382,8 @@ public class PlayerMoveCS : MonoBehaviour
                     float hitCntRate = GManagerCS.instance.getPassiveSkillData (4, 4, 1);
                     totalAtt += (int)((float)totalAtt * hitCntRate / 100f);
                 } else if (HitCnt >= 5) {
-                    float hitCntRate2 = GManagerCS.instance.getPassiveSkillData (4, 4, 0);
-                    totalAtt += (int)((float)totalAtt * hitCntRate2 / 100f);
+                    float hitCntRate = GManagerCS.instance.getPassiveSkillData (4, 4, 0);
+                    totalAtt += (int)((float)totalAtt * hitCntRate / 100f);
                 }
             }
         }
@@ -2831,21 +2831,21 @@ public class PlayerMoveCS : MonoBehaviour
         setHitColor (beohitting);
         setAnimation (19, false);
     }
-    private void setGravity(int num)
+    private void setGravity(int fallSpeed)
     {
         if (!controller.enabled) {
             return;
         }
         if (!controller.isGrounded) {
             // Gravity is a fixed 7 units/s downward while not grounded. It does not accelerate.
-            float tempValue = -((float)num * Time.deltaTime);
+            float tempValue = -((float)fallSpeed * Time.deltaTime);
             Vector3 gravityMove = new Vector3(0f, tempValue, 0f);
             controller.Move (gravityMove);
         }
     }
-    private void setAcceleration(float num)
+    private void setAcceleration(float acceleration)
     {
-        float tempValue = -((float)num * Time.deltaTime);
+        float tempValue = -(acceleration * Time.deltaTime);
         this.DownAcceleration += tempValue;
         // Adds the accumulated downward speed to this frame's step, so the fall speeds up each
         // frame. The cap only limits upward values at 0.5, so a fall has no limit.
@@ -3256,34 +3256,34 @@ public class PlayerMoveCS : MonoBehaviour
         if (AManager.instance.HeroClass [playerIndex].PassiveSkillLevel [5] > 0) {
             // Hero 0 at 35% health or less swaps attack and defense for basic plus level-up stats.
             // Recovering above 35% swaps them back. Both directions use the same formula.
-            int isSetChecked = (int)(AManager.instance.HeroClass [playerIndex].Health / AManager.instance.PlayerStatArray [0] * 100f);
+            int healthPer = (int)(AManager.instance.HeroClass [playerIndex].Health / AManager.instance.PlayerStatArray [0] * 100f);
             if (!GManagerCS.instance.isManOfSteel) {
-                if (isSetChecked <= 35) {
+                if (healthPer <= 35) {
                     GManagerCS.instance.isManOfSteel = true;
                     if (GameObject.Find ("PlayUI_Files") != null) {
-                        float temString_2 = AManager.instance.HeroBasicStatData [playerIndex, 5];
-                        float temString_3 = AManager.instance.HeroBasicStatData [playerIndex, 6];
+                        float temAttack = AManager.instance.HeroBasicStatData [playerIndex, 5];
+                        float temDefense = AManager.instance.HeroBasicStatData [playerIndex, 6];
                         if (playerLevel > 1) {
-                            temString_2 += AManager.instance.HeroLevelUpStatData [playerIndex, 5] * (float)(playerLevel - 1);
-                            temString_3 += AManager.instance.HeroLevelUpStatData [playerIndex, 6] * (float)(playerLevel - 1);
+                            temAttack += AManager.instance.HeroLevelUpStatData [playerIndex, 5] * (float)(playerLevel - 1);
+                            temDefense += AManager.instance.HeroLevelUpStatData [playerIndex, 6] * (float)(playerLevel - 1);
                         }
                         PlayUIMainScript TheScript = GameObject.Find ("Script_Main").GetComponent<PlayUIMainScript> ();
-                        AManager.instance.PlayerStatArray [2] = TheScript.HeroStatOperation_2 (temString_2);
-                        AManager.instance.PlayerStatArray [3] = TheScript.HeroStatOperation_3 (temString_3);
+                        AManager.instance.PlayerStatArray [2] = TheScript.HeroStatOperation_2 (temAttack);
+                        AManager.instance.PlayerStatArray [3] = TheScript.HeroStatOperation_3 (temDefense);
                     }
                 }
-            } else if (isSetChecked > 35) {
+            } else if (healthPer > 35) {
                 GManagerCS.instance.isManOfSteel = false;
                 if (GameObject.Find ("PlayUI_Files") != null) {
-                    float temString_4 = AManager.instance.HeroBasicStatData [playerIndex, 5];
-                    float temString_5 = AManager.instance.HeroBasicStatData [playerIndex, 6];
+                    float temAttack = AManager.instance.HeroBasicStatData [playerIndex, 5];
+                    float temDefense = AManager.instance.HeroBasicStatData [playerIndex, 6];
                     if (playerLevel > 1) {
-                        temString_4 += AManager.instance.HeroLevelUpStatData [playerIndex, 5] * (float)(playerLevel - 1);
-                        temString_5 += AManager.instance.HeroLevelUpStatData [playerIndex, 6] * (float)(playerLevel - 1);
+                        temAttack += AManager.instance.HeroLevelUpStatData [playerIndex, 5] * (float)(playerLevel - 1);
+                        temDefense += AManager.instance.HeroLevelUpStatData [playerIndex, 6] * (float)(playerLevel - 1);
                     }
                     PlayUIMainScript TheScript = GameObject.Find ("Script_Main").GetComponent<PlayUIMainScript> ();
-                    AManager.instance.PlayerStatArray [2] = TheScript.HeroStatOperation_2 (temString_4);
-                    AManager.instance.PlayerStatArray [3] = TheScript.HeroStatOperation_3 (temString_5);
+                    AManager.instance.PlayerStatArray [2] = TheScript.HeroStatOperation_2 (temAttack);
+                    AManager.instance.PlayerStatArray [3] = TheScript.HeroStatOperation_3 (temDefense);
                 }
             }
         }
