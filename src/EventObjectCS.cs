@@ -131,8 +131,7 @@ public class EventObjectCS : MonoBehaviour {
 			// With the origin half a unit above the pivot, a hit farther than 0.5 means the floor
 			// is below the feet, so the character drops by the gap.
 			if(distance>0.5f) {
-				float value = distance-0.5f;
-				transform.position -= new Vector3(0,value,0);
+				transform.position -= new Vector3(0,distance-0.5f,0);
 			}else{
 				// Otherwise the feet are set to the shadow height minus its 0.005 lift, which is
 				// the floor point itself.
@@ -177,10 +176,10 @@ public class EventObjectCS : MonoBehaviour {
 			// shadows.
 			PlaneTransform = GManagerCS.instance.FindTransform(transform,"Plane");
 			if(PlaneTransform == null) {
-				Object temPrefab = (Object)Resources.Load("Prefab/Plane") as Object;
+				Object temPrefab = Resources.Load("Prefab/Plane");
 				if(temPrefab != null) {
-					var temEvent = Instantiate(temPrefab, transform.position,transform.rotation) as GameObject;
-					PlaneTransform = temEvent.transform;
+					var temPlane = Instantiate(temPrefab, transform.position,transform.rotation) as GameObject;
+					PlaneTransform = temPlane.transform;
 					PlaneTransform.parent = transform;
 					// The shadow quad is turned 90 degrees on X so that it lies flat on the
 					// ground.
@@ -359,12 +358,12 @@ public class EventObjectCS : MonoBehaviour {
 		if(motionIndex==4) {
 			// After the jump start clip has played for 0.5 s the character begins to rise, and the
 			// rise slows at 0.6 and 0.7 s; once the clip ends the airborne loop takes over.
-			float tem_Distance = Time.time - JumpWaitTime;
-			if(tem_Distance > 0.7f) {
+			float tem_Time = Time.time - JumpWaitTime;
+			if(tem_Time > 0.7f) {
 				setObjectJumpMove(1.5f);
-			}else if(tem_Distance > 0.6f) {
+			}else if(tem_Time > 0.6f) {
 				setObjectJumpMove(3);
-			}else if(tem_Distance > 0.5f) {
+			}else if(tem_Time > 0.5f) {
 				setObjectJumpMove(6);
 			}
 			if(!animation.isPlaying) {
@@ -372,20 +371,20 @@ public class EventObjectCS : MonoBehaviour {
 			}
 		}else if(motionIndex==5) {
 			Vector3 me_Position = transform.position;
-			float tem_Distance = Time.time - JumpWaitTime;
+			float tem_Time = Time.time - JumpWaitTime;
 			float temHeight = 0;
 			// The airborne loop reuses the clock from the jump start: it rises until 0.9 s, then
 			// falls faster in 0.1 s steps, reaching 6 units per second.
-			if(tem_Distance <= 0.9f) {
+			if(tem_Time <= 0.9f) {
 				temHeight = 0.75f;
 				me_Position += Vector3.up*0.75f;
-			}else if(tem_Distance <= 1.0f) {
+			}else if(tem_Time <= 1.0f) {
 				temHeight = -0.75f;
 				me_Position -= Vector3.up*0.75f;
-			}else if(tem_Distance <= 1.1f) {
+			}else if(tem_Time <= 1.1f) {
 				temHeight = -1.5f;
 				me_Position -= Vector3.up*1.5f;
-			}else if(tem_Distance <= 1.2f) {
+			}else if(tem_Time <= 1.2f) {
 				temHeight = -3f;
 				me_Position -= Vector3.up*3;
 			}else{
@@ -408,12 +407,12 @@ public class EventObjectCS : MonoBehaviour {
 			// The table is indexed by indexType-3, so only types 3 to 6 are valid here; type 2
 			// goes through setAniSuperman.
 			float[] JumpTime = new float[]{0.5f,0.5f,0.33f,0.33f};
-			float tem_Distance = Time.time - JumpWaitTime;
-			if(tem_Distance > JumpTime[indexType-3] + 0.2f) {
+			float tem_Time = Time.time - JumpWaitTime;
+			if(tem_Time > JumpTime[indexType-3] + 0.2f) {
 				setObjectJumpMove(1.5f);
-			}else if(tem_Distance > JumpTime[indexType-3] + 0.1f) {
+			}else if(tem_Time > JumpTime[indexType-3] + 0.1f) {
 				setObjectJumpMove(3f);
-			}else if(tem_Distance > JumpTime[indexType-3]) {
+			}else if(tem_Time > JumpTime[indexType-3]) {
 				setObjectJumpMove(6f);
 			}
 			if(!animation.isPlaying) {
@@ -422,15 +421,15 @@ public class EventObjectCS : MonoBehaviour {
 		}else if(motionIndex==5) {
 			float[] JumpTime = new float[]{0.9f,0.9f,0.73f,0.73f};
 			Vector3 me_Position = transform.position;
-			float tem_Distance = Time.time - JumpWaitTime;
+			float tem_Time = Time.time - JumpWaitTime;
 			float temHeight = 0;
-			if(tem_Distance <= JumpTime[indexType-3]) {
+			if(tem_Time <= JumpTime[indexType-3]) {
 				temHeight = 0.75f; me_Position += Vector3.up*0.75f;
-			}else if(tem_Distance <= JumpTime[indexType-3] + 0.1f) {
+			}else if(tem_Time <= JumpTime[indexType-3] + 0.1f) {
 				temHeight = -0.75f; me_Position -= Vector3.up*0.75f;
-			}else if(tem_Distance <= JumpTime[indexType-3] + 0.2f) {
+			}else if(tem_Time <= JumpTime[indexType-3] + 0.2f) {
 				temHeight = -1.5f; me_Position -= Vector3.up*1.5f;
-			}else if(tem_Distance <= JumpTime[indexType-3] + 0.3f) {
+			}else if(tem_Time <= JumpTime[indexType-3] + 0.3f) {
 				temHeight = -3f; me_Position -= Vector3.up*3;
 			}else{
 				temHeight = -6f; me_Position -= Vector3.up*6;
@@ -448,14 +447,14 @@ public class EventObjectCS : MonoBehaviour {
 			// types 7 and 9 reach this method.
 			float[] JumpTime = new float[]{0.5f,0,0.33f};
 			Vector3 me_Position = transform.position;
-			float tem_Distance = Time.time - JumpWaitTime;
-			if(tem_Distance > JumpTime[indexType-7] + 0.2f) {
+			float tem_Time = Time.time - JumpWaitTime;
+			if(tem_Time > JumpTime[indexType-7] + 0.2f) {
 				me_Position += Vector3.up*1.5f;
 				setObjectJumpMove(1.5f);
-			}else if(tem_Distance > JumpTime[indexType-7] + 0.1f) {
+			}else if(tem_Time > JumpTime[indexType-7] + 0.1f) {
 				me_Position += Vector3.up*3f;
 				setObjectJumpMove(3f);
-			}else if(tem_Distance > JumpTime[indexType-7]) {
+			}else if(tem_Time > JumpTime[indexType-7]) {
 				me_Position += Vector3.up*6f;
 				setObjectJumpMove(6f);
 			}
@@ -465,15 +464,15 @@ public class EventObjectCS : MonoBehaviour {
 		}else if(motionIndex==3) {
 			float[] JumpTime = new float[]{0.9f,0,0.73f};
 			Vector3 me_Position = transform.position;
-			float tem_Distance = Time.time - JumpWaitTime;
+			float tem_Time = Time.time - JumpWaitTime;
 			float temHeight = 0;
-			if(tem_Distance <= JumpTime[indexType-7]) {
+			if(tem_Time <= JumpTime[indexType-7]) {
 				temHeight = 0.75f; me_Position += Vector3.up*0.75f;
-			}else if(tem_Distance <= JumpTime[indexType-7] + 0.1f) {
+			}else if(tem_Time <= JumpTime[indexType-7] + 0.1f) {
 				temHeight = -0.75f; me_Position -= Vector3.up*0.75f;
-			}else if(tem_Distance <= JumpTime[indexType-7] + 0.2f) {
+			}else if(tem_Time <= JumpTime[indexType-7] + 0.2f) {
 				temHeight = -1.5f; me_Position -= Vector3.up*1.5f;
-			}else if(tem_Distance <= JumpTime[indexType-7] + 0.3f) {
+			}else if(tem_Time <= JumpTime[indexType-7] + 0.3f) {
 				temHeight = -3f; me_Position -= Vector3.up*3;
 			}else{
 				temHeight = -6f; me_Position -= Vector3.up*6;
