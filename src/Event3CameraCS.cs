@@ -26,8 +26,7 @@ public class Event3CameraCS : MonoBehaviour {
 
 		Event3CameraTransform.position = Vector3.Lerp(Event3CameraTransform.position, wantLocation, moveSpeed * Time.deltaTime);
 		if(GManagerCS.instance.EventChar[TargetIndex] != null) {
-			Vector3 vec = (Vector3.up*0.35f + GManagerCS.instance.EventChar[TargetIndex].transform.position);
-			Event3CameraTransform.LookAt(vec);
+			Event3CameraTransform.LookAt(Vector3.up*0.35f + GManagerCS.instance.EventChar[TargetIndex].transform.position);
 		}
 		GManagerCS.instance.setEventWait();
 	}
@@ -53,8 +52,7 @@ public class Event3CameraCS : MonoBehaviour {
 		moveSpeed = 0;
 
 		if(GManagerCS.instance.EventChar[TargetIndex] != null) {
-			Vector3 vec = (Vector3.up*0.35f + GManagerCS.instance.EventChar[TargetIndex].transform.position);
-			this.transform.LookAt(vec);
+			this.transform.LookAt(Vector3.up*0.35f + GManagerCS.instance.EventChar[TargetIndex].transform.position);
 		}
 	}
 }
