@@ -376,9 +376,9 @@ public class GManagerCS : MonoBehaviour
 		}
 	}
 
-	void setNextAreaClear(int num) 
+	void setNextAreaClear(int monArrayCnt) 
 	{
-		AreaClearCS temArea = areaClearArray[num];
+		AreaClearCS temArea = areaClearArray[monArrayCnt];
 
 		bool isAreaOpen = false;
 		int length = temArea.A_OpenArea.Length;
@@ -420,7 +420,7 @@ public class GManagerCS : MonoBehaviour
 		bool checkEvent = setEvent(temArea.EndEventName, isAreaOpen);
 		// The slot is emptied after its event starts, so later monster deaths no longer check this
 		// area.
-		areaClearArray[num] = null;
+		areaClearArray[monArrayCnt] = null;
 		if(isAreaOpen && !checkEvent)
 		{
 			setGameEnd();
@@ -640,20 +640,18 @@ public class GManagerCS : MonoBehaviour
 	{
 		// The music track is the chapter index plus 2. The exception is chapter 0, mission 3,
 		// which uses track 8.
-		int num = AManager.instance.GameSaveClass.ChapterNowIndex + 2;
+		int bgmNum = AManager.instance.GameSaveClass.ChapterNowIndex + 2;
 		if(AManager.instance.GameSaveClass.ChapterNowIndex == 0)
 		{
 			if(AManager.instance.GameSaveClass.MissionNowIndex == 3)
-				num = 8;
+				bgmNum = 8;
 		}
-		return num;
+		return bgmNum;
 	}
 
 	public void setBGMPlay()
 	{
-		int num = getBGMNumber();
-
-		SoundBGM.instance.Play(num);
+		SoundBGM.instance.Play(getBGMNumber());
 	}
 
 	public void setVolume()
@@ -1158,8 +1156,8 @@ public class GManagerCS : MonoBehaviour
 					}
 
 					EventScreenCS temESC = EventScreen.GetComponent<EventScreenCS>();
-					int lrIndex = System.Convert.ToInt32(temData[1]);
-					temESC.setType(lrIndex);
+					int screenType = System.Convert.ToInt32(temData[1]);
+					temESC.setType(screenType);
 				}
 				else if(temData[0].Equals("MB"))
 				{
@@ -1174,8 +1172,8 @@ public class GManagerCS : MonoBehaviour
 					}
 
 					EventScreenCS temESC = EventScreen.GetComponent<EventScreenCS>();
-					int lrIndex = System.Convert.ToInt32(temData[1]);
-					temESC.setType(lrIndex);
+					int screenType = System.Convert.ToInt32(temData[1]);
+					temESC.setType(screenType);
 
 				}
 				else if(temData[0].Equals("SB"))
@@ -1409,8 +1407,7 @@ public class GManagerCS : MonoBehaviour
 			_PlayUIMainScript = GameObject.Find("Script_Main").GetComponent<PlayUIMainScript>();
 		}
 		
-		float temi = _PlayUIMainScript.getActiveSkillStat(index, skillnum, type);
-		return temi;
+		return _PlayUIMainScript.getActiveSkillStat(index, skillnum, type);
 	}
 	
 	public float getPassiveSkillData(int index, int skillnum, int type)
@@ -1420,8 +1417,7 @@ public class GManagerCS : MonoBehaviour
 			_PlayUIMainScript = GameObject.Find("Script_Main").GetComponent<PlayUIMainScript>();
 		}
 		
-		float temi = _PlayUIMainScript.getPassiveSkillStat(index, skillnum, type); 
-		return temi;
+		return _PlayUIMainScript.getPassiveSkillStat(index, skillnum, type); 
 	}
 
 	#endregion 
@@ -1706,9 +1702,9 @@ public class GManagerCS : MonoBehaviour
 	{
 		Object temobj = null;
 		string[] temData0 = {"EventObject/2_Player/","EventObject/3_Player/","EventObject/4_Player/","EventObject/5_Player/","EventObject/6_Player/"};
-		string HeroName = AManager.instance.getAssetBundleURL() + temData0[heroIndex] + heroCostume + ".unity3d"; 
+		string HeroURL = AManager.instance.getAssetBundleURL() + temData0[heroIndex] + heroCostume + ".unity3d"; 
 		
-		WWW download = new WWW(HeroName);
+		WWW download = new WWW(HeroURL);
 		yield return download;
 		AssetBundle bundle = download.assetBundle;
 		// The asset inside each hero bundle is named by the costume number alone.
