@@ -339,11 +339,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 					            for (int i=0; i < CardIcon_Button.Length; i++) 
 					            {
 						            CardIcon_Button[i].transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-							        (i - ((int)(i/5)*5) + ((int)(i/10)*5)) * 27.7f, 31.5f - (31.5f * ((int)(i%10/5))), -1);
+							        (i - (i/5*5) + (i/10*5)) * 27.7f, 31.5f - (31.5f * (i%10/5)), -1);
 					            }
 					            CardIconSelect_Img.transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-							        (SupprotIconNowInex - ((int)(SupprotIconNowInex/5)*5) + ((int)(SupprotIconNowInex/10)*5)) * 27.7f,
-							         31.5f - (31.5f * ((int)(SupprotIconNowInex%10/5))), -4);
+							        (SupprotIconNowInex - (SupprotIconNowInex/5*5) + (SupprotIconNowInex/10*5)) * 27.7f,
+							         31.5f - (31.5f * (SupprotIconNowInex%10/5)), -4);
 			                     SupprotTouchDir += Dist;
 							     SupprotIconNowPos = CardIcon_Button[0].transform.localPosition.x;
 								 SupprotTouchStartPos = Touchpos.x;
@@ -381,11 +381,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 			    for (int i=0; i < CardIcon_Button.Length; i++) 
 				{
 					CardIcon_Button[i].transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-						(i - ((int)(i/5)*5) + ((int)(i/10)*5)) * 27.7f, 31.5f - (31.5f * ((int)(i%10/5))), -1);
+						(i - (i/5*5) + (i/10*5)) * 27.7f, 31.5f - (31.5f * (i%10/5)), -1);
 				}
 				CardIconSelect_Img.transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-						(SupprotIconNowInex - ((int)(SupprotIconNowInex/5)*5) + ((int)(SupprotIconNowInex/10)*5)) * 27.7f,
-						 31.5f - (31.5f * ((int)(SupprotIconNowInex%10/5))), -4);
+						(SupprotIconNowInex - (SupprotIconNowInex/5*5) + (SupprotIconNowInex/10*5)) * 27.7f,
+						 31.5f - (31.5f * (SupprotIconNowInex%10/5)), -4);
 			  }
 		    }
 		    else // 모바일 환경 
@@ -423,11 +423,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 					            for (int i=0; i < CardIcon_Button.Length; i++) 
 					            {
 						            CardIcon_Button[i].transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-							        (i - ((int)(i/5)*5) + ((int)(i/10)*5)) * 27.7f, 31.5f - (31.5f * ((int)(i%10/5))), -1);
+							        (i - (i/5*5) + (i/10*5)) * 27.7f, 31.5f - (31.5f * (i%10/5)), -1);
 					            }
 					            CardIconSelect_Img.transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-							        (SupprotIconNowInex - ((int)(SupprotIconNowInex/5)*5) + ((int)(SupprotIconNowInex/10)*5)) * 27.7f,
-							         31.5f - (31.5f * ((int)(SupprotIconNowInex%10/5))), -4);
+							        (SupprotIconNowInex - (SupprotIconNowInex/5*5) + (SupprotIconNowInex/10*5)) * 27.7f,
+							         31.5f - (31.5f * (SupprotIconNowInex%10/5)), -4);
 			                     SupprotTouchDir += Dist;
 							     SupprotIconNowPos = CardIcon_Button[0].transform.localPosition.x;
 								 SupprotTouchStartPos = Touchpos.x;
@@ -468,11 +468,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 			    for (int i=0; i < CardIcon_Button.Length; i++) 
 				{
 					CardIcon_Button[i].transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-						(i - ((int)(i/5)*5) + ((int)(i/10)*5)) * 27.7f, 31.5f - (31.5f * ((int)(i%10/5))), -1);
+						(i - (i/5*5) + (i/10*5)) * 27.7f, 31.5f - (31.5f * (i%10/5)), -1);
 				}
 				CardIconSelect_Img.transform.localPosition = new Vector3 (CardIcon_Button[0].transform.localPosition.x + 
-						(SupprotIconNowInex - ((int)(SupprotIconNowInex/5)*5) + ((int)(SupprotIconNowInex/10)*5)) * 27.7f,
-						 31.5f - (31.5f * ((int)(SupprotIconNowInex%10/5))), -4);
+						(SupprotIconNowInex - (SupprotIconNowInex/5*5) + (SupprotIconNowInex/10*5)) * 27.7f,
+						 31.5f - (31.5f * (SupprotIconNowInex%10/5)), -4);
 			  }
 			}
 			
