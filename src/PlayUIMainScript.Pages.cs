@@ -306,7 +306,7 @@ public partial class PlayUIMainScript : MonoBehaviour {
         int HeroIndex = AManager.instance.GameSaveClass.PlayHeroIndex;
         int HeroLevel = AManager.instance.HeroClass[HeroIndex].Level;
         int TempStatValue;
-        float TestPercent;
+        float DemeterPoint;
         int NowHealth, NowEnergy;
         HereName_Img.PlayAnim(HeroIndex);
         LevelNum_Text.Text = "" + HeroLevel;
@@ -324,9 +324,9 @@ public partial class PlayUIMainScript : MonoBehaviour {
 
         for (int i = 0; i < StatNum_Text.Length; i++) {
             TempMainStat[i] = AManager.instance.HeroClass[HeroIndex].MainStat[i];
-            TestPercent = getAuthrityOfDemeter();
+            DemeterPoint = getAuthrityOfDemeter();
             // The same bonus is added to every main stat.
-            StatNum_Text[i].Text = "" + (TempMainStat[i] + TestPercent);
+            StatNum_Text[i].Text = "" + (TempMainStat[i] + DemeterPoint);
             StatNum_Text[i].renderer.material = White_Material;
         }
 

@@ -32,7 +32,7 @@ public partial class PlayUIMainScript : MonoBehaviour
 		  return;
 	  }
 		
-	  bool IsConnected = true;
+	  bool IsEmulator = true;
 		
       if (Input.GetKeyDown("escape")  && HeroInfo_State !=150)  
 	  { 
@@ -81,11 +81,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 		
 	    case 2 : 
 		 
-		    IsConnected = true; 
-		    if (AManager.instance.getEmulater() == true) { IsConnected = true; }
-			else { IsConnected = false; }
+		    IsEmulator = true; 
+		    if (AManager.instance.getEmulater() == true) { IsEmulator = true; }
+			else { IsEmulator = false; }
 		  
-		    if (IsConnected) {
+		    if (IsEmulator) {
 			  if (Input.GetMouseButton(0))
 			  {
 				  if (Input.mousePosition.x > Screen.width / 2 / 2)
@@ -312,11 +312,11 @@ public partial class PlayUIMainScript : MonoBehaviour
 	    case 5 :
 		 
 		   
-			IsConnected = true; 
-		    if (AManager.instance.getEmulater() == true) { IsConnected = true; }
-			else { IsConnected = false; }
+			IsEmulator = true; 
+		    if (AManager.instance.getEmulater() == true) { IsEmulator = true; }
+			else { IsEmulator = false; }
 		  
-		    if (IsConnected) {
+		    if (IsEmulator) {
 			  if (Input.GetMouseButton(0))
 			  {
 				  Vector3 Touchpos = EZGUI_Camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
