@@ -233,8 +233,7 @@ public partial class PlayUIMainScript : MonoBehaviour
 			return 0;
 		SkillLevel--;
 		// Each active skill has four stat rows, for example skill 2, type 1 reads row 9.
-		float Stat=ActiveSkillLevelStat[index,skillnum*4+type,SkillLevel];
-		return Stat;
+		return ActiveSkillLevelStat[index,skillnum*4+type,SkillLevel];
 	}
 	
 	public float getPassiveSkillStat(int index,int skillnum,int type)
@@ -244,8 +243,7 @@ public partial class PlayUIMainScript : MonoBehaviour
 			return 0;
 		if(SkillLevel==0)
 			return 0;
-		float Stat=PassiveSkillLevelStat[index,skillnum*2+type,SkillLevel-1];
-		return Stat;
+		return PassiveSkillLevelStat[index,skillnum*2+type,SkillLevel-1];
 	}
 	
 	void initDBClick()
@@ -308,9 +306,9 @@ public partial class PlayUIMainScript : MonoBehaviour
 		return Stat;
 	}
 	
-	IEnumerator WWWsetHelpImage(int num)
+	IEnumerator WWWsetHelpImage(int imgNum)
 	{
-		WWW readHelp=new WWW(AManager.instance.getAssetBundleURL()+"/Help_Img/MainMenu_"+num+".p");
+		WWW readHelp=new WWW(AManager.instance.getAssetBundleURL()+"/Help_Img/MainMenu_"+imgNum+".p");
 		yield return readHelp;
 		// The texture is read after the download finishes, with no check for an error.
 		Help_Image.renderer.material.mainTexture=readHelp.texture;
