@@ -163,7 +163,7 @@ public class ResultScript : MonoBehaviour
 		// While the review panel is open, any button counts as an answer. Only 1_Yes_Button gives
 		// the reward.
 		if(ResultState==20) {
-            if(((Object)obj.gameObject).name.Equals("1_Yes_Button")) {
+            if(obj.gameObject.name.Equals("1_Yes_Button")) {
                 // The flag is saved before the reward, so the offer is not shown again.
                 AManager.instance.isComment=true;
                 AManager.instance.UpgradeFileSave();
@@ -177,7 +177,7 @@ public class ResultScript : MonoBehaviour
 				ResultState=12;
             }
 
-		}else if(((Object)obj.gameObject).name.Equals("10_Next_Button")) {
+		}else if(obj.gameObject.name.Equals("10_Next_Button")) {
 			
 			bool GoMainMenu=false;
 			int tOpenCard=AManager.instance.setSupportCardOpen();
@@ -224,7 +224,7 @@ public class ResultScript : MonoBehaviour
 			// JLA_1_3.
 			Application.LoadLevel("JLA_"+(AManager.instance.GameSaveClass.ChapterNowIndex+1)+"_"+(AManager.instance.GameSaveClass.MissionNowIndex+1));
 			}
-		}else if(((Object)obj.gameObject).name.Equals("13_Mission_Button")) {
+		}else if(obj.gameObject.name.Equals("13_Mission_Button")) {
 			
 			int tOpenCard=AManager.instance.setSupportCardOpen();
 			if(tOpenCard>-1) {
