@@ -245,7 +245,7 @@ public class FileSaveScript : MonoBehaviour {
                 short dummy = 0;
                 int MD5Index1=0;
                 int MD5Index2 = 0;
-                byte[] md5result = new byte[32];
+                byte[] fileUID = new byte[32];
 
                 // Encoding.Default is also used in FileLoad. Both sides must encode the device id
                 // and the hash text the same way for the comparison to hold.
@@ -253,8 +253,8 @@ public class FileSaveScript : MonoBehaviour {
 
                 // Only the first 32 bytes of the device id are kept. A shorter id leaves the rest
                 // of the buffer as zeros.
-                if(md5result.Length < uID.Length) Array.Copy(uID, 0, md5result, 0, md5result.Length);
-                else Array.Copy(uID, 0, md5result, 0, uID.Length);
+                if(fileUID.Length < uID.Length) Array.Copy(uID, 0, fileUID, 0, fileUID.Length);
+                else Array.Copy(uID, 0, fileUID, 0, uID.Length);
                 string md5;
 
                 //사운드 = 1
@@ -302,7 +302,7 @@ public class FileSaveScript : MonoBehaviour {
                 // hash is written. The first 16 id bytes go to 410..425.
                 MD5Index1 = dummy;
                 dummy += 16;
-                Array.Copy(md5result, 0, Data, dummy, 16);
+                Array.Copy(fileUID, 0, Data, dummy, 16);
                 dummy += 16;
 
                 // Each hero takes 179 bytes: 1 + 4 + 4 + 4 + 12 + 4 + 4 + 10 + 4 + 4 + 6 × 16 + 20
@@ -349,7 +349,7 @@ public class FileSaveScript : MonoBehaviour {
                 // the last 16 id bytes go to 1337..1352.
                 MD5Index2 = dummy;
                 dummy += 16;
-                Array.Copy(md5result, 16, Data, dummy, 16);
+                Array.Copy(fileUID, 16, Data, dummy, 16);
                 dummy += 16;
 
                 // The 30 cards take 8 bytes each, ending at 1593. UserIndex and two bools follow,
@@ -406,7 +406,7 @@ public class FileSaveScript : MonoBehaviour {
     public bool FileLoad()
     {
             byte[] md5test = new byte[32];
-            byte[] version = new byte[32];
+            byte[] fileUID = new byte[32];
 
         byte[] data = new byte[2048];
         {
@@ -484,7 +484,7 @@ public class FileSaveScript : MonoBehaviour {
             dummy += 16;                //md5 추가
 
             // These 16 bytes hold the first half of the device id that was written at save time.
-            Array.Copy(data, dummy, version, 0, 16);
+            Array.Copy(data, dummy, fileUID, 0, 16);
             dummy += 16;
 
                 for (int i = 0; i < 5; ++i)      //영웅수 5명
@@ -528,7 +528,7 @@ public class FileSaveScript : MonoBehaviour {
                 Array.Copy(data, dummy, md5test, 16, 16);
                 Array.Clear(data, dummy, 16);
                 dummy += 16;                //md5 추가
-                Array.Copy(data, dummy, version, 16, 16);
+                Array.Copy(data, dummy, fileUID, 16, 16);
                 dummy += 16;
 
                 for (int i = 0; i < 30; ++i) {
@@ -559,11 +559,11 @@ public class FileSaveScript : MonoBehaviour {
             bool check = true;
             // At most 32 id bytes are compared. An id shorter than 32 bytes is compared only over
             // its own length, matching what FileSave copied.
-            if (version.Length < uID.Length)
+            if (fileUID.Length < uID.Length)
             {
-                for (int i = 0; i < version.Length; ++i)
+                for (int i = 0; i < fileUID.Length; ++i)
                 {
-                    if (version[i] != uID[i])
+                    if (fileUID[i] != uID[i])
                     {
                         check = false;
                         break;
@@ -574,7 +574,7 @@ public class FileSaveScript : MonoBehaviour {
             {
                 for (int i = 0; i < uID.Length; ++i)
                 {
-                    if (version[i] != uID[i])
+                    if (fileUID[i] != uID[i])
                     {
                         check = false;
                         break;
@@ -626,12 +626,12 @@ public class FileSaveScript : MonoBehaviour {
 
         int MD5Index1 = 0;
         int MD5Index2 = 0;
-        byte[] md5result = new byte[32];
+        byte[] fileUID = new byte[32];
 
         byte[] uID = Encoding.Default.GetBytes(AManager.instance.uID_Device);
 
-        if (md5result.Length < uID.Length) Array.Copy(uID, 0, md5result, 0, md5result.Length);
-        else Array.Copy(uID, 0, md5result, 0, uID.Length);
+        if (fileUID.Length < uID.Length) Array.Copy(uID, 0, fileUID, 0, fileUID.Length);
+        else Array.Copy(uID, 0, fileUID, 0, uID.Length);
 
         dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[0]);
         dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[1]);
@@ -639,7 +639,7 @@ public class FileSaveScript : MonoBehaviour {
 
         MD5Index1 = dummy;
         dummy += 16;
-        Array.Copy(md5result, 0, Data, dummy, 16);
+        Array.Copy(fileUID, 0, Data, dummy, 16);
         dummy += 16;
 
         dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[0]);
@@ -648,7 +648,7 @@ public class FileSaveScript : MonoBehaviour {
 
         MD5Index2 = dummy;
         dummy += 16;
-        Array.Copy(md5result, 16, Data, dummy, 16);
+        Array.Copy(fileUID, 16, Data, dummy, 16);
         dummy += 16;
 
         dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CALocation[0]);
@@ -683,7 +683,7 @@ public class FileSaveScript : MonoBehaviour {
         int dummy = 0;
 
         byte[] md5test = new byte[32];
-        byte[] version = new byte[32];
+        byte[] fileUID = new byte[32];
 
         {
             MP_FILE_PROPERTY FileProperty;
@@ -722,7 +722,7 @@ public class FileSaveScript : MonoBehaviour {
             Array.Copy(Data, dummy, md5test, 0, 16);
             Array.Clear(Data, dummy, 16);
             dummy += 16;                //md5 추가
-            Array.Copy(Data, dummy, version, 0, 16);
+            Array.Copy(Data, dummy, fileUID, 0, 16);
             dummy += 16;
 
             AManager.instance.GameSaveClass.PLRotation[0] = OutPutFloat(Data, ref dummy);
@@ -733,7 +733,7 @@ public class FileSaveScript : MonoBehaviour {
             Array.Copy(Data, dummy, md5test, 16, 16);
             Array.Clear(Data, dummy, 16);
             dummy += 16;                //md5 추가
-            Array.Copy(Data, dummy, version, 16, 16);
+            Array.Copy(Data, dummy, fileUID, 16, 16);
             dummy += 16;
 
             AManager.instance.GameSaveClass.CALocation[0] = OutPutFloat(Data, ref dummy);
@@ -761,11 +761,11 @@ public class FileSaveScript : MonoBehaviour {
 
                 byte[] uID = Encoding.Default.GetBytes(AManager.instance.uID_Device);
                 bool check = true;
-                if (version.Length < uID.Length)
+                if (fileUID.Length < uID.Length)
                 {
-                    for (int i = 0; i < version.Length; ++i)
+                    for (int i = 0; i < fileUID.Length; ++i)
                     {
-                        if (version[i] != uID[i])
+                        if (fileUID[i] != uID[i])
                         {
                             check = false;
                             break;
@@ -776,7 +776,7 @@ public class FileSaveScript : MonoBehaviour {
                 {
                     for (int i = 0; i < uID.Length; ++i)
                     {
-                        if (version[i] != uID[i])
+                        if (fileUID[i] != uID[i])
                         {
                             check = false;
                             break;
@@ -808,33 +808,33 @@ public class FileSaveScript : MonoBehaviour {
     //기본 형식으로 하는 출력
     short InPutByte(byte[] OutPutData, short OutPutStartIndex, bool InPutData)
     {
-        byte[] test = System.BitConverter.GetBytes(InPutData);
-        Array.Copy(test, 0, OutPutData, OutPutStartIndex, test.Length);
-        return (short)test.Length;
+        byte[] bytes = System.BitConverter.GetBytes(InPutData);
+        Array.Copy(bytes, 0, OutPutData, OutPutStartIndex, bytes.Length);
+        return (short)bytes.Length;
     }
 
     short InPutByte(byte[] OutPutData, short OutPutStartIndex, short InPutData)
     {
-        byte[] test = System.BitConverter.GetBytes(InPutData);
-        Array.Copy(test, 0, OutPutData, OutPutStartIndex, test.Length);
+        byte[] bytes = System.BitConverter.GetBytes(InPutData);
+        Array.Copy(bytes, 0, OutPutData, OutPutStartIndex, bytes.Length);
 
-        return (short)test.Length;
+        return (short)bytes.Length;
     }
 
     short InPutByte(byte[] OutPutData, short OutPutStartIndex, int InPutData)
     {
-        byte[] test = System.BitConverter.GetBytes(InPutData);
-        Array.Copy(test, 0, OutPutData, OutPutStartIndex, test.Length);
+        byte[] bytes = System.BitConverter.GetBytes(InPutData);
+        Array.Copy(bytes, 0, OutPutData, OutPutStartIndex, bytes.Length);
 
-        return (short)test.Length;
+        return (short)bytes.Length;
     }
 
     short InPutByte(byte[] OutPutData, short OutPutStartIndex, float InPutData)
     {
-        byte[] test = System.BitConverter.GetBytes(InPutData);
-        Array.Copy(test, 0, OutPutData, OutPutStartIndex, test.Length);
+        byte[] bytes = System.BitConverter.GetBytes(InPutData);
+        Array.Copy(bytes, 0, OutPutData, OutPutStartIndex, bytes.Length);
 
-        return (short)test.Length;
+        return (short)bytes.Length;
     }
 
     //string InputByte
@@ -843,9 +843,9 @@ public class FileSaveScript : MonoBehaviour {
         
         // Strings are written as UTF-8 with no length, so a reader has to know the byte count, for
         // example from InPutStringLength.
-        byte[] test = System.Text.Encoding.UTF8.GetBytes(InPutData);
-        Array.Copy(test, 0, OutPutData, OutPutStartIndex, test.Length);
-        return (short)test.Length;
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(InPutData);
+        Array.Copy(bytes, 0, OutPutData, OutPutStartIndex, bytes.Length);
+        return (short)bytes.Length;
     }
 
     short InPutStringLength(byte[] OutPutData, short OutPutStartIndex, string InPutData)
@@ -893,7 +893,7 @@ public class FileSaveScript : MonoBehaviour {
     /// </summary>
     string OutPutString(byte[] OutPutData, ref int OutPutStartIndex, int OutPutDataSize)
     {
-        string OutPutSuccess = (string)System.Text.Encoding.UTF8.GetString(OutPutData, OutPutStartIndex, OutPutDataSize);
+        string OutPutSuccess = System.Text.Encoding.UTF8.GetString(OutPutData, OutPutStartIndex, OutPutDataSize);
         OutPutStartIndex += OutPutDataSize;
         return OutPutSuccess;
     }
