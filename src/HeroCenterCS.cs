@@ -9,7 +9,7 @@ public class HeroCenterCS : MonoBehaviour
 {	
 	private bool isZoomState;
 	private bool isBGM;
-	private float moveRotation;
+	private float moveSpeed;
 	private float BgmStartTime;
 	public float distance = 0.2f;
 	private Transform CenterTransform;
@@ -18,7 +18,7 @@ public class HeroCenterCS : MonoBehaviour
 	void Awake()
 	{
 		isZoomState = false;
-		moveRotation = 10.0f;
+		moveSpeed = 10.0f;
 		
 		AManager.instance.OnApplicationStart();
 		GManagerCS.instance.initManager();
@@ -92,7 +92,7 @@ public class HeroCenterCS : MonoBehaviour
 			
 			// Lerp factor is 10 * deltaTime, so at 60 fps it closes about a sixth of the gap per
 			// frame. Above 0.1 s per frame the factor clamps to 1 and it snaps.
-			CenterTransform.position = Vector3.Lerp( CenterTransform.position, temLocation, moveRotation * Time.deltaTime );	
+			CenterTransform.position = Vector3.Lerp( CenterTransform.position, temLocation, moveSpeed * Time.deltaTime );	
 			
 			return;
 		}
@@ -106,7 +106,7 @@ public class HeroCenterCS : MonoBehaviour
 		}
 		
 		temLocation = HeroTransform.forward.normalized * distance + HeroTransform.position + Vector3.up*0.35f;
-		CenterTransform.position = Vector3.Lerp( CenterTransform.position, temLocation, moveRotation * Time.deltaTime );
+		CenterTransform.position = Vector3.Lerp( CenterTransform.position, temLocation, moveSpeed * Time.deltaTime );
 		
 		// Music is checked once, on the first unpaused frame after two seconds. It starts only if
 		// nothing is playing and SoundCheck is 0.
