@@ -409,24 +409,24 @@ public class UIManagerCS : MonoBehaviour {
 	
 	public void SJUIButton_Delegate(IUIObject uiobj)
 	{
-		int st_count = 0;
+		int keyIndex = 0;
 		// Starts at 1 because index 0 is the joystick background, which must never raise a button
 		// flag.
 		for(int i=1; i<keyname.Length;i++) {
 			if(uiobj.gameObject.name.Equals(keyname[i])) {
-				st_count = i;
+				keyIndex = i;
 			}
 		}
 		
-		if(st_count == 1) {
+		if(keyIndex == 1) {
 		
 			isFire = true;
-		} else if(st_count == 2) {
-		} else if(st_count > 2) {
+		} else if(keyIndex == 2) {
+		} else if(keyIndex > 2) {
 			// Skill buttons map to keyname entries 3 to 7, so "Skill1" sets isSkill[0]. Pause
-			// (index 2) sets no flag, and an unmatched name leaves st_count at 0, which sets
+			// (index 2) sets no flag, and an unmatched name leaves keyIndex at 0, which sets
 			// nothing.
-			isSkill[st_count-3] = true;
+			isSkill[keyIndex-3] = true;
 		}
 	}
 	
