@@ -278,10 +278,10 @@ public class SoundBGM : MonoBehaviour
 
 			if (s_Instance == null)
 			{
-				GameObject gameObject = new GameObject("Sound_BGM");
-				s_Instance = gameObject.AddComponent(typeof(SoundBGM)) as SoundBGM;
+				GameObject obj = new GameObject("Sound_BGM");
+				s_Instance = obj.AddComponent(typeof(SoundBGM)) as SoundBGM;
 				// Survives scene loads so music continues across scenes.
-				DontDestroyOnLoad(gameObject);
+				DontDestroyOnLoad(obj);
 				s_Instance.soundSet();
 			}
 
