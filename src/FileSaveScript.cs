@@ -242,7 +242,7 @@ public class FileSaveScript : MonoBehaviour {
                 #region 데이터 입력
                 // The offset is a short, so the record must stay below 32767 bytes. The 2048-byte
                 // array is the real limit.
-                short dummy = 0;
+                short offset = 0;
                 int MD5Index1=0;
                 int MD5Index2 = 0;
                 byte[] fileUID = new byte[32];
@@ -258,107 +258,107 @@ public class FileSaveScript : MonoBehaviour {
                 string md5;
 
                 //사운드 = 1
-                dummy += InPutByte(Data, dummy, AManager.instance.SoundCheck);      //사운드 체크
+                offset += InPutByte(Data, offset, AManager.instance.SoundCheck);      //사운드 체크
                 // Each chapter takes 1 + 5 × (4 + 3 × 4) = 81 bytes. With the 4-byte sound value
                 // first, the chapters end at offset 328.
                 for (int iChapter = 0; iChapter < 4; ++iChapter)
                     {
-                        dummy += InPutByte(Data, dummy, AManager.instance.ChapterClass[iChapter].ChapterUnlock);          //챕터
+                        offset += InPutByte(Data, offset, AManager.instance.ChapterClass[iChapter].ChapterUnlock);          //챕터
                         for (int iMission = 0; iMission < 5; ++iMission)
                         {
-                            dummy += InPutByte(Data, dummy, AManager.instance.ChapterClass[iChapter].MissionUnlock[iMission]);        //미션
+                            offset += InPutByte(Data, offset, AManager.instance.ChapterClass[iChapter].MissionUnlock[iMission]);        //미션
                             for (int k = 0; k < 3; ++k)
                             {
-                            dummy += InPutByte(Data, dummy, AManager.instance.ChapterClass[iChapter].MissionResult[iMission, k]);        //미션
+                            offset += InPutByte(Data, offset, AManager.instance.ChapterClass[iChapter].MissionResult[iMission, k]);        //미션
                             }                        
                         }
                     }
 
-                dummy +=InPutByte(Data, dummy, AManager.instance.GameSaveClass.SaveCheck);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.ClearCheck);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.AreaPoint);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PlayHeroIndex);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.ChapterNowIndex);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.MissionNowIndex);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.GameLevel);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.BattlePoint);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.ComboPoint);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.ClearTime);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.DamagePoint);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PowerPoint);
+                offset +=InPutByte(Data, offset, AManager.instance.GameSaveClass.SaveCheck);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.ClearCheck);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.AreaPoint);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PlayHeroIndex);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.ChapterNowIndex);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.MissionNowIndex);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.GameLevel);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.BattlePoint);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.ComboPoint);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.ClearTime);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.DamagePoint);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PowerPoint);
 
                 // The player position and rotation are stored here as well as in the location
                 // file. FileLoad reads these six floats and throws them away, keeping the offsets
                 // in line, so the location file supplies the live values.
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[0]);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[1]);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[2]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[0]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[1]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[2]);
 
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[0]);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[1]);
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[2]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[0]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[1]);
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[2]);
 
                 // With the fields above, this offset is 394. Bytes 394..409 stay zero until the
                 // hash is written. The first 16 id bytes go to 410..425.
-                MD5Index1 = dummy;
-                dummy += 16;
-                Array.Copy(fileUID, 0, Data, dummy, 16);
-                dummy += 16;
+                MD5Index1 = offset;
+                offset += 16;
+                Array.Copy(fileUID, 0, Data, offset, 16);
+                offset += 16;
 
                 // Each hero takes 179 bytes: 1 + 4 + 4 + 4 + 12 + 4 + 4 + 10 + 4 + 4 + 6 × 16 + 20
                 // + 12. Five heroes run from 426 to 1321.
                 for (int i = 0; i < 5; ++i)      //영웅수 5명
                 {
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].Unlock);         //언락
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].Level);          //레벨
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].Exp);            //경험치
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].StatPoint);      //스탯포인트
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].Unlock);         //언락
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].Level);          //레벨
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].Exp);            //경험치
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].StatPoint);      //스탯포인트
                     for (int j = 0; j < 3; ++j)
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].MainStat[j]);     //스탯
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].MainStat[j]);     //스탯
 
                     // Health and Energy are read back with OutPutFloat, so their fields must keep
                     // a 4-byte float type.
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].Health);              //헬스
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].Energy);              //에너지
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].Health);              //헬스
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].Energy);              //에너지
                     for (int k = 0; k < 10; ++k)
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].CostumeUnlock[k]);   //의상 언락 [캐릭터(5)*의상(10)=50]
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].CostumeUnlock[k]);   //의상 언락 [캐릭터(5)*의상(10)=50]
 
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].NowCostume);             //현재코스튬
-                    dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].SkillPoint);                 //스킬포인트
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].NowCostume);             //현재코스튬
+                    offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].SkillPoint);                 //스킬포인트
 
                     for (int k = 0; k < 6; ++k)
                     {
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].ActiveSkillLevel[k]);    //캐릭터별 스킬 레벨에 저장보다는 ID를 저장하면서 레벨도 기록하는 방식 선택
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].ActiveSkillCoolTime[k]);
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].ActiveSkillMaxTime[k]);
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].PassiveSkillLevel[k] );
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].ActiveSkillLevel[k]);    //캐릭터별 스킬 레벨에 저장보다는 ID를 저장하면서 레벨도 기록하는 방식 선택
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].ActiveSkillCoolTime[k]);
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].ActiveSkillMaxTime[k]);
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].PassiveSkillLevel[k] );
                     }
 
                     for (int k = 0; k < 5; ++k)
                     {
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].SkillSlot[k]);       //스킬을 담을 슬롯 [ ID로 저장 ]
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].SkillSlot[k]);       //스킬을 담을 슬롯 [ ID로 저장 ]
                     }
 
                     for (int k = 0; k < 3; ++k)
                     {
-                        dummy += InPutByte(Data, dummy, AManager.instance.HeroClass[i].SupportCardSlot[k]);       //서포트 카드 슬롯
+                        offset += InPutByte(Data, offset, AManager.instance.HeroClass[i].SupportCardSlot[k]);       //서포트 카드 슬롯
                     }
                 }
 
                 // With the fields above, this offset is 1321. The hash text goes to 1321..1336 and
                 // the last 16 id bytes go to 1337..1352.
-                MD5Index2 = dummy;
-                dummy += 16;
-                Array.Copy(fileUID, 16, Data, dummy, 16);
-                dummy += 16;
+                MD5Index2 = offset;
+                offset += 16;
+                Array.Copy(fileUID, 16, Data, offset, 16);
+                offset += 16;
 
                 // The 30 cards take 8 bytes each, ending at 1593. UserIndex and two bools follow,
                 // and all of it must fit in 2048.
                 for (int i = 0; i < 30; ++i)
                 {
 
-                    dummy += InPutByte(Data, dummy, AManager.instance.SupportCardClass.SupportCardUnlock[i]);
-                    dummy += InPutByte(Data, dummy, AManager.instance.SupportCardClass.SupportCardLevel[i]);
+                    offset += InPutByte(Data, offset, AManager.instance.SupportCardClass.SupportCardUnlock[i]);
+                    offset += InPutByte(Data, offset, AManager.instance.SupportCardClass.SupportCardLevel[i]);
                 }
 
 
@@ -366,12 +366,12 @@ public class FileSaveScript : MonoBehaviour {
                 // the same length.
                 for (int j = 0; j < AManager.instance.GameSaveClass.UserIndex.Length; ++j)
                 {
-                    Data[dummy + j] = AManager.instance.GameSaveClass.UserIndex[j];
+                    Data[offset + j] = AManager.instance.GameSaveClass.UserIndex[j];
                 }
-                dummy += (short)AManager.instance.GameSaveClass.UserIndex.Length;
+                offset += (short)AManager.instance.GameSaveClass.UserIndex.Length;
 
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.UserRegister);         //회원등록
-                dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PersonalRegister);         //개인정보동의
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.UserRegister);         //회원등록
+                offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PersonalRegister);         //개인정보동의
 
                    // The hash covers the whole 2048-byte buffer with both slots still zero and the
                    // id bytes in place. That makes the hash depend on the device id even though
@@ -438,109 +438,109 @@ public class FileSaveScript : MonoBehaviour {
 
         {
             #region 데이터 읽기
-            int dummy = 0;
+            int offset = 0;
 
-                AManager.instance.SoundCheck=	OutPutInt(data, ref dummy);
+                AManager.instance.SoundCheck=	OutPutInt(data, ref offset);
                 for (int iChapter = 0; iChapter < 4; ++iChapter)
                 {
-                    AManager.instance.ChapterClass[iChapter].ChapterUnlock = OutPutBool(data, ref dummy);               //챕터
+                    AManager.instance.ChapterClass[iChapter].ChapterUnlock = OutPutBool(data, ref offset);               //챕터
                     for (int iMission = 0; iMission < 5; ++iMission)
                     {
-                        AManager.instance.ChapterClass[iChapter].MissionUnlock[iMission] = OutPutInt(data, ref dummy);         //미션
+                        AManager.instance.ChapterClass[iChapter].MissionUnlock[iMission] = OutPutInt(data, ref offset);         //미션
 
                         for (int k = 0; k < 3; ++k)
                         {
-                            AManager.instance.ChapterClass[iChapter].MissionResult[iMission, k] = OutPutInt(data, ref dummy);     //미션
+                            AManager.instance.ChapterClass[iChapter].MissionResult[iMission, k] = OutPutInt(data, ref offset);     //미션
                         }                        
                 }
                 }
 
-                AManager.instance.GameSaveClass.SaveCheck = OutPutBool(data, ref dummy);
-                AManager.instance.GameSaveClass.ClearCheck = OutPutBool(data, ref dummy);
-                AManager.instance.GameSaveClass.AreaPoint = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.PlayHeroIndex = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.ChapterNowIndex = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.MissionNowIndex = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.GameLevel = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.BattlePoint = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.ComboPoint = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.ClearTime = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.DamagePoint = OutPutInt(data, ref dummy);
-                AManager.instance.GameSaveClass.PowerPoint = OutPutInt(data, ref dummy);
+                AManager.instance.GameSaveClass.SaveCheck = OutPutBool(data, ref offset);
+                AManager.instance.GameSaveClass.ClearCheck = OutPutBool(data, ref offset);
+                AManager.instance.GameSaveClass.AreaPoint = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.PlayHeroIndex = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.ChapterNowIndex = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.MissionNowIndex = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.GameLevel = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.BattlePoint = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.ComboPoint = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.ClearTime = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.DamagePoint = OutPutInt(data, ref offset);
+                AManager.instance.GameSaveClass.PowerPoint = OutPutInt(data, ref offset);
 
                 float dummyF = 0;
 
-                dummyF = OutPutFloat(data, ref dummy);
-                dummyF = OutPutFloat(data, ref dummy);
-                dummyF = OutPutFloat(data, ref dummy);
-                dummyF = OutPutFloat(data, ref dummy);
-                dummyF = OutPutFloat(data, ref dummy);
-                dummyF = OutPutFloat(data, ref dummy);
+                dummyF = OutPutFloat(data, ref offset);
+                dummyF = OutPutFloat(data, ref offset);
+                dummyF = OutPutFloat(data, ref offset);
+                dummyF = OutPutFloat(data, ref offset);
+                dummyF = OutPutFloat(data, ref offset);
+                dummyF = OutPutFloat(data, ref offset);
 
             // The slot is zeroed after reading so the buffer looks the same as when FileSave
             // hashed it.
-            Array.Copy(data, dummy,md5test , 0, 16);
-            Array.Clear(data, dummy, 16);
-            dummy += 16;                //md5 추가
+            Array.Copy(data, offset,md5test , 0, 16);
+            Array.Clear(data, offset, 16);
+            offset += 16;                //md5 추가
 
             // These 16 bytes hold the first half of the device id that was written at save time.
-            Array.Copy(data, dummy, fileUID, 0, 16);
-            dummy += 16;
+            Array.Copy(data, offset, fileUID, 0, 16);
+            offset += 16;
 
                 for (int i = 0; i < 5; ++i)      //영웅수 5명
                 {
-                    AManager.instance.HeroClass[i].Unlock = OutPutBool(data, ref dummy);         //언락
-                    AManager.instance.HeroClass[i].Level = OutPutInt(data, ref dummy);          //레벨
-                    AManager.instance.HeroClass[i].Exp = OutPutInt(data, ref dummy);            //경험치
-                    AManager.instance.HeroClass[i].StatPoint = OutPutInt(data, ref dummy);      //스탯포인트
+                    AManager.instance.HeroClass[i].Unlock = OutPutBool(data, ref offset);         //언락
+                    AManager.instance.HeroClass[i].Level = OutPutInt(data, ref offset);          //레벨
+                    AManager.instance.HeroClass[i].Exp = OutPutInt(data, ref offset);            //경험치
+                    AManager.instance.HeroClass[i].StatPoint = OutPutInt(data, ref offset);      //스탯포인트
                     for (int j = 0; j < 3; ++j)
-                        AManager.instance.HeroClass[i].MainStat[j] = OutPutInt(data, ref dummy);         //스탯
+                        AManager.instance.HeroClass[i].MainStat[j] = OutPutInt(data, ref offset);         //스탯
 
   
-                    AManager.instance.HeroClass[i].Health = OutPutFloat(data, ref dummy);              //헬스
-                    AManager.instance.HeroClass[i].Energy = OutPutFloat(data, ref dummy);              //에너지
+                    AManager.instance.HeroClass[i].Health = OutPutFloat(data, ref offset);              //헬스
+                    AManager.instance.HeroClass[i].Energy = OutPutFloat(data, ref offset);              //에너지
                     for (int k = 0; k < 10; ++k)
-                        AManager.instance.HeroClass[i].CostumeUnlock[k] = OutPutBool(data, ref dummy);       //의상 언락 [캐릭터(5)*의상(10)=50]
+                        AManager.instance.HeroClass[i].CostumeUnlock[k] = OutPutBool(data, ref offset);       //의상 언락 [캐릭터(5)*의상(10)=50]
 
-                    AManager.instance.HeroClass[i].NowCostume = OutPutInt(data, ref dummy);             //현재코스튬
-                    AManager.instance.HeroClass[i].SkillPoint = OutPutInt(data, ref dummy);                 //스킬포인트
+                    AManager.instance.HeroClass[i].NowCostume = OutPutInt(data, ref offset);             //현재코스튬
+                    AManager.instance.HeroClass[i].SkillPoint = OutPutInt(data, ref offset);                 //스킬포인트
 
                     for (int k = 0; k < 6; ++k)
                     {
-                        AManager.instance.HeroClass[i].ActiveSkillLevel[k] = OutPutInt(data, ref dummy);    //캐릭터별 스킬 레벨에 저장보다는 ID를 저장하면서 레벨도 기록하는 방식 선택
-                        AManager.instance.HeroClass[i].ActiveSkillCoolTime[k] = OutPutFloat(data, ref dummy);
-                        AManager.instance.HeroClass[i].ActiveSkillMaxTime[k] = OutPutFloat(data, ref dummy);
-                        AManager.instance.HeroClass[i].PassiveSkillLevel[k]  = OutPutInt(data, ref dummy);
+                        AManager.instance.HeroClass[i].ActiveSkillLevel[k] = OutPutInt(data, ref offset);    //캐릭터별 스킬 레벨에 저장보다는 ID를 저장하면서 레벨도 기록하는 방식 선택
+                        AManager.instance.HeroClass[i].ActiveSkillCoolTime[k] = OutPutFloat(data, ref offset);
+                        AManager.instance.HeroClass[i].ActiveSkillMaxTime[k] = OutPutFloat(data, ref offset);
+                        AManager.instance.HeroClass[i].PassiveSkillLevel[k]  = OutPutInt(data, ref offset);
                     }
 
                     for (int k = 0; k < 5; ++k)
                     {
-                        AManager.instance.HeroClass[i].SkillSlot[k] = OutPutInt(data, ref dummy);       //스킬을 담을 슬롯 [ ID로 저장 ]
+                        AManager.instance.HeroClass[i].SkillSlot[k] = OutPutInt(data, ref offset);       //스킬을 담을 슬롯 [ ID로 저장 ]
                     }
 
                     for (int k = 0; k < 3; ++k)
                     {
-                        AManager.instance.HeroClass[i].SupportCardSlot[k] = OutPutInt(data, ref dummy);       //서포트 카드 슬롯
+                        AManager.instance.HeroClass[i].SupportCardSlot[k] = OutPutInt(data, ref offset);       //서포트 카드 슬롯
                     }
                 }
 
                 // The second hash half and id half sit at 1321 and 1337, matching FileSave.
-                Array.Copy(data, dummy, md5test, 16, 16);
-                Array.Clear(data, dummy, 16);
-                dummy += 16;                //md5 추가
-                Array.Copy(data, dummy, fileUID, 16, 16);
-                dummy += 16;
+                Array.Copy(data, offset, md5test, 16, 16);
+                Array.Clear(data, offset, 16);
+                offset += 16;                //md5 추가
+                Array.Copy(data, offset, fileUID, 16, 16);
+                offset += 16;
 
                 for (int i = 0; i < 30; ++i) {
-                    AManager.instance.SupportCardClass.SupportCardUnlock[i] = OutPutInt(data, ref dummy);
-                    AManager.instance.SupportCardClass.SupportCardLevel[i] = OutPutInt(data, ref dummy);
+                    AManager.instance.SupportCardClass.SupportCardUnlock[i] = OutPutInt(data, ref offset);
+                    AManager.instance.SupportCardClass.SupportCardLevel[i] = OutPutInt(data, ref offset);
                 }
 
-                Array.Copy(data, dummy, AManager.instance.GameSaveClass.UserIndex, 0, AManager.instance.GameSaveClass.UserIndex.Length);
-                dummy += AManager.instance.GameSaveClass.UserIndex.Length;
+                Array.Copy(data, offset, AManager.instance.GameSaveClass.UserIndex, 0, AManager.instance.GameSaveClass.UserIndex.Length);
+                offset += AManager.instance.GameSaveClass.UserIndex.Length;
 
-                AManager.instance.GameSaveClass.UserRegister = OutPutBool(data, ref dummy);         //회원등록
-                AManager.instance.GameSaveClass.PersonalRegister = OutPutBool(data, ref dummy);         //개인정보동의
+                AManager.instance.GameSaveClass.UserRegister = OutPutBool(data, ref offset);         //회원등록
+                AManager.instance.GameSaveClass.PersonalRegister = OutPutBool(data, ref offset);         //개인정보동의
             #endregion
         }
 
@@ -622,7 +622,7 @@ public class FileSaveScript : MonoBehaviour {
     public void LocationSave()
     {
         byte[] Data = new byte[512];
-        short dummy = 0;
+        short offset = 0;
 
         int MD5Index1 = 0;
         int MD5Index2 = 0;
@@ -633,31 +633,31 @@ public class FileSaveScript : MonoBehaviour {
         if (fileUID.Length < uID.Length) Array.Copy(uID, 0, fileUID, 0, fileUID.Length);
         else Array.Copy(uID, 0, fileUID, 0, uID.Length);
 
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[0]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[1]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLLocation[2]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[0]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[1]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLLocation[2]);
 
-        MD5Index1 = dummy;
-        dummy += 16;
-        Array.Copy(fileUID, 0, Data, dummy, 16);
-        dummy += 16;
+        MD5Index1 = offset;
+        offset += 16;
+        Array.Copy(fileUID, 0, Data, offset, 16);
+        offset += 16;
 
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[0]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[1]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.PLRotation[2]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[0]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[1]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.PLRotation[2]);
 
-        MD5Index2 = dummy;
-        dummy += 16;
-        Array.Copy(fileUID, 16, Data, dummy, 16);
-        dummy += 16;
+        MD5Index2 = offset;
+        offset += 16;
+        Array.Copy(fileUID, 16, Data, offset, 16);
+        offset += 16;
 
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CALocation[0]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CALocation[1]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CALocation[2]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CALocation[0]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CALocation[1]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CALocation[2]);
 
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CARotation[0]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CARotation[1]);
-        dummy += InPutByte(Data, dummy, AManager.instance.GameSaveClass.CARotation[2]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CARotation[0]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CARotation[1]);
+        offset += InPutByte(Data, offset, AManager.instance.GameSaveClass.CARotation[2]);
 
         // The hash covers the full 512 bytes with both slots zero, so the unused tail is part of
         // it.
@@ -680,7 +680,7 @@ public class FileSaveScript : MonoBehaviour {
     public bool LocationLoad()
     {
         byte[] Data = new byte[512];
-        int dummy = 0;
+        int offset = 0;
 
         byte[] md5test = new byte[32];
         byte[] fileUID = new byte[32];
@@ -715,33 +715,33 @@ public class FileSaveScript : MonoBehaviour {
             #region 데이터 읽기
 
 
-            AManager.instance.GameSaveClass.PLLocation[0] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.PLLocation[1] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.PLLocation[2] = OutPutFloat(Data, ref dummy);
+            AManager.instance.GameSaveClass.PLLocation[0] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.PLLocation[1] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.PLLocation[2] = OutPutFloat(Data, ref offset);
 
-            Array.Copy(Data, dummy, md5test, 0, 16);
-            Array.Clear(Data, dummy, 16);
-            dummy += 16;                //md5 추가
-            Array.Copy(Data, dummy, fileUID, 0, 16);
-            dummy += 16;
+            Array.Copy(Data, offset, md5test, 0, 16);
+            Array.Clear(Data, offset, 16);
+            offset += 16;                //md5 추가
+            Array.Copy(Data, offset, fileUID, 0, 16);
+            offset += 16;
 
-            AManager.instance.GameSaveClass.PLRotation[0] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.PLRotation[1] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.PLRotation[2] = OutPutFloat(Data, ref dummy);
+            AManager.instance.GameSaveClass.PLRotation[0] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.PLRotation[1] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.PLRotation[2] = OutPutFloat(Data, ref offset);
 
 
-            Array.Copy(Data, dummy, md5test, 16, 16);
-            Array.Clear(Data, dummy, 16);
-            dummy += 16;                //md5 추가
-            Array.Copy(Data, dummy, fileUID, 16, 16);
-            dummy += 16;
+            Array.Copy(Data, offset, md5test, 16, 16);
+            Array.Clear(Data, offset, 16);
+            offset += 16;                //md5 추가
+            Array.Copy(Data, offset, fileUID, 16, 16);
+            offset += 16;
 
-            AManager.instance.GameSaveClass.CALocation[0] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.CALocation[1] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.CALocation[2] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.CARotation[0] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.CARotation[1] = OutPutFloat(Data, ref dummy);
-            AManager.instance.GameSaveClass.CARotation[2] = OutPutFloat(Data, ref dummy);
+            AManager.instance.GameSaveClass.CALocation[0] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.CALocation[1] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.CALocation[2] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.CARotation[0] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.CARotation[1] = OutPutFloat(Data, ref offset);
+            AManager.instance.GameSaveClass.CARotation[2] = OutPutFloat(Data, ref offset);
 
 
 
@@ -862,30 +862,30 @@ public class FileSaveScript : MonoBehaviour {
     /// </summary>
     bool OutPutBool(byte[] OutPutData, ref int OutPutStartIndex)
     {
-        bool OutPutSuccess = System.BitConverter.ToBoolean(OutPutData, OutPutStartIndex);
+        bool OutPutValue = System.BitConverter.ToBoolean(OutPutData, OutPutStartIndex);
         OutPutStartIndex += 1;
-        return OutPutSuccess;
+        return OutPutValue;
     }
 
     short OutPutShort(byte[] OutPutData, ref int OutPutStartIndex)
     {
-        short OutPutSuccess = System.BitConverter.ToInt16(OutPutData, OutPutStartIndex);
+        short OutPutValue = System.BitConverter.ToInt16(OutPutData, OutPutStartIndex);
         OutPutStartIndex += 2;
-        return OutPutSuccess;
+        return OutPutValue;
     }
 
     int OutPutInt(byte[] OutPutData, ref int OutPutStartIndex)
     {
-        int OutPutSuccess = System.BitConverter.ToInt32(OutPutData, OutPutStartIndex);
+        int OutPutValue = System.BitConverter.ToInt32(OutPutData, OutPutStartIndex);
         OutPutStartIndex += 4;
-        return OutPutSuccess;
+        return OutPutValue;
     }
 
     float OutPutFloat(byte[] OutPutData, ref int OutPutStartIndex)
     {
-        float OutPutSuccess = System.BitConverter.ToSingle(OutPutData, OutPutStartIndex);
+        float OutPutValue = System.BitConverter.ToSingle(OutPutData, OutPutStartIndex);
         OutPutStartIndex += 4;
-        return OutPutSuccess;
+        return OutPutValue;
     }
 
     /// <summary>
@@ -893,9 +893,9 @@ public class FileSaveScript : MonoBehaviour {
     /// </summary>
     string OutPutString(byte[] OutPutData, ref int OutPutStartIndex, int OutPutDataSize)
     {
-        string OutPutSuccess = System.Text.Encoding.UTF8.GetString(OutPutData, OutPutStartIndex, OutPutDataSize);
+        string OutPutValue = System.Text.Encoding.UTF8.GetString(OutPutData, OutPutStartIndex, OutPutDataSize);
         OutPutStartIndex += OutPutDataSize;
-        return OutPutSuccess;
+        return OutPutValue;
     }
     #endregion
 
@@ -960,7 +960,7 @@ public class FileSaveScript : MonoBehaviour {
     public void upgradeFileSave()
     {
         
-        short dummy = 0;
+        short offset = 0;
         byte[] Data = new byte[512];
         
         // New arrays are already zero. This also keeps the padding zero if the buffer is ever
@@ -970,15 +970,15 @@ public class FileSaveScript : MonoBehaviour {
 
 
 
-        dummy += InPutByte(Data, dummy, AManager.instance.isCPI);
-        dummy += InPutByte(Data, dummy, AManager.instance.isComment);
-        dummy += InPutByte(Data, dummy, AManager.instance.isDummy1);
-        dummy += InPutByte(Data, dummy, AManager.instance.isDummy2);
-        dummy += InPutByte(Data, dummy, AManager.instance.intDummy1);
-        dummy += InPutByte(Data, dummy, AManager.instance.intDummy2);
-        dummy += InPutByte(Data, dummy, AManager.instance.googlePurchaseNum);
-        dummy += InPutByte(Data, dummy, AManager.instance.floatDummy1);
-        dummy += InPutByte(Data, dummy, AManager.instance.floatDummy2);
+        offset += InPutByte(Data, offset, AManager.instance.isCPI);
+        offset += InPutByte(Data, offset, AManager.instance.isComment);
+        offset += InPutByte(Data, offset, AManager.instance.isDummy1);
+        offset += InPutByte(Data, offset, AManager.instance.isDummy2);
+        offset += InPutByte(Data, offset, AManager.instance.intDummy1);
+        offset += InPutByte(Data, offset, AManager.instance.intDummy2);
+        offset += InPutByte(Data, offset, AManager.instance.googlePurchaseNum);
+        offset += InPutByte(Data, offset, AManager.instance.floatDummy1);
+        offset += InPutByte(Data, offset, AManager.instance.floatDummy2);
 
         MP_FILE_PROPERTY FileProperty;
         MP_FilePropertyInit(out FileProperty);
@@ -995,7 +995,7 @@ public class FileSaveScript : MonoBehaviour {
     bool upgradeFileLoad()
     {
         byte[] Data = new byte[512];
-        int dummy = 0;
+        int offset = 0;
 
 
         MP_FILE_PROPERTY FileProperty;
@@ -1024,15 +1024,15 @@ public class FileSaveScript : MonoBehaviour {
             return false;
         }
 
-        AManager.instance.isCPI = OutPutBool(Data, ref dummy);
-        AManager.instance.isComment = OutPutBool(Data, ref dummy);
-        AManager.instance.isDummy1=OutPutBool(Data, ref dummy);
-        AManager.instance.isDummy2=OutPutBool(Data, ref dummy);
-        AManager.instance.intDummy1=OutPutInt(Data, ref dummy);
-        AManager.instance.intDummy2=OutPutInt(Data, ref dummy);
-        AManager.instance.googlePurchaseNum = OutPutInt(Data, ref dummy);
-        AManager.instance.floatDummy1=OutPutFloat(Data, ref dummy);
-        AManager.instance.floatDummy2=OutPutFloat(Data, ref dummy);
+        AManager.instance.isCPI = OutPutBool(Data, ref offset);
+        AManager.instance.isComment = OutPutBool(Data, ref offset);
+        AManager.instance.isDummy1=OutPutBool(Data, ref offset);
+        AManager.instance.isDummy2=OutPutBool(Data, ref offset);
+        AManager.instance.intDummy1=OutPutInt(Data, ref offset);
+        AManager.instance.intDummy2=OutPutInt(Data, ref offset);
+        AManager.instance.googlePurchaseNum = OutPutInt(Data, ref offset);
+        AManager.instance.floatDummy1=OutPutFloat(Data, ref offset);
+        AManager.instance.floatDummy2=OutPutFloat(Data, ref offset);
 
         Debug.Log("CPI="+AManager.instance.isCPI+"  Comment="+ AManager.instance.isComment+ " inapp="+ AManager.instance.googlePurchaseNum);
 
