@@ -87,7 +87,7 @@ public class LogoScript : MonoBehaviour {
         }
         SetAlpha(1.0f);
 
-        // Exact equality holds because line 76 clamps the value to exactly 349.0f.
+        // Exact equality holds because the loop above clamps the value to exactly 349.0f.
         if (Solvilor_Big_Ypos[6] == 349.0f)
         {
             var SmallOffset = new[] { 0, -6, -15, -15, -8, -6, -20, -21, -6, -22, -6, -6, -14, -16, -18 };

@@ -436,16 +436,16 @@ public partial class PlayUIMainScript : MonoBehaviour {
     private IEnumerator WWWHeroImageSetting(int costumeindex ) {
         Object temobj = null;
 
-        string HeroName = "";
+        string HeroURL = "";
         int index = AManager.instance.GameSaveClass.PlayHeroIndex;
 
         if (index == 4) {
-            HeroName = AManager.instance.getAssetBundleURL() + AManager.instance.HeroDir[index] + "e_" + costumeindex + ".unity3d";
+            HeroURL = AManager.instance.getAssetBundleURL() + AManager.instance.HeroDir[index] + "e_" + costumeindex + ".unity3d";
         }
         else {
-            HeroName = AManager.instance.getAssetBundleURL() + AManager.instance.HeroDir[index] + costumeindex + ".unity3d";
+            HeroURL = AManager.instance.getAssetBundleURL() + AManager.instance.HeroDir[index] + costumeindex + ".unity3d";
         }
-        WWW download = new WWW(HeroName);
+        WWW download = new WWW(HeroURL);
         yield return download;
         AssetBundle bundle = download.assetBundle;
         if (bundle == null) {

@@ -1630,7 +1630,7 @@ public class PlayerMoveCS : MonoBehaviour
         if (hitHeroNum == 4 && AManager.instance.HeroClass [hitHeroNum].PassiveSkillLevel [5] > 0) {
             float dodgeRate = GManagerCS.instance.getPassiveSkillData (4, 5, 0);
             float random = UnityEngine.Random.Range (0, 100);
-            // Range with float bounds can return 100, and the comparison is <=, so a rate of 100
+            // Range with int bounds returns 0 to 99, and the comparison is <=, so a rate of 99 or more
             // always dodges.
             if (random <= dodgeRate) {
                 return false;
@@ -1895,22 +1895,22 @@ public class PlayerMoveCS : MonoBehaviour
     public IEnumerator WWWsetCostume(int heroNum, int costumeNum)
     {
         UnityEngine.Object temobj = null;
-        string HeroName = null;
+        string HeroURL = null;
         if (AniObject != null) {
                 Destroy (AniObject);
         }
         GManagerCS.instance.isSetHeroCostume = false;
-        HeroName = AManager.instance.getAssetBundleURL () + AManager.instance.HeroDir [heroNum] + costumeNum + ".unity3d";
-        WWW readImage = new WWW(HeroName);
-        yield return readImage;
-        AssetBundle bundle = readImage.assetBundle;
+        HeroURL = AManager.instance.getAssetBundleURL () + AManager.instance.HeroDir [heroNum] + costumeNum + ".unity3d";
+        WWW download = new WWW(HeroURL);
+        yield return download;
+        AssetBundle bundle = download.assetBundle;
         if (bundle == null) {
-            readImage.Dispose ();
+            download.Dispose ();
             setCostume (heroNum, costumeNum);
             yield break;
         }
         temobj = bundle.Load(string.Empty + costumeNum);
-        if (readImage != null) {readImage.assetBundle.Unload (false); readImage.Dispose (); readImage = null;}
+        if (download != null) {download.assetBundle.Unload (false); download.Dispose (); download = null;}
         AniObject = (Instantiate (temobj, Vector3.zero, Quaternion.identity) as GameObject);
         AniObject.transform.parent = playerTransform.transform;
         AniObject.transform.localPosition = Vector3.zero;
