@@ -201,7 +201,7 @@ public class PlayerMoveCS : MonoBehaviour
                 "Bip01 L Foot",
                 "Bip01 R Foot"
             };
-            string[] TestName = new string[] {
+            string[] EffectName = new string[] {
                 "e_flash_light01(Clone)",
                 "e_flash_light02(Clone)",
                 "e_flash_light02(Clone)",
@@ -210,7 +210,7 @@ public class PlayerMoveCS : MonoBehaviour
             };
             for (int i = 0; i < 5; i++) {
                 Transform childTransform = GManagerCS.instance.FindTransform (playerTransform, THEBONE [i]);
-                Transform effectTransform = GManagerCS.instance.FindTransform (childTransform, TestName [i]);
+                Transform effectTransform = GManagerCS.instance.FindTransform (childTransform, EffectName [i]);
                 if (effectTransform != null) {
                     if (effectTransform.gameObject.particleEmitter != null) {
                         effectTransform.gameObject.particleEmitter.emit = false;
@@ -2768,13 +2768,13 @@ public class PlayerMoveCS : MonoBehaviour
     }
     public float setGrabAttack_UnlinkTime()
     {
-        float TheLength = 0f;
+        float UnlinkTime = 0f;
         if (playerTransform.name == "Wonder Woman") {
-            TheLength = 0.9550f;
+            UnlinkTime = 0.9550f;
         } else {
-            TheLength = 0.7500f;
+            UnlinkTime = 0.7500f;
         }
-        return TheLength;
+        return UnlinkTime;
     }
     public void setGrabAttack_State()
     {
